@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameStart : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+    GameMgr.Instance.GameStart();
+  }
+}
