@@ -933,6 +933,7 @@ public class Actor
     {
         if (!m_BuffShow.ContainsKey(nBuffID))
             return;
+        m_BuffShow[nBuffID].Destroy();
         m_BuffShow.Remove(nBuffID);
     }
 
@@ -1067,4 +1068,24 @@ public class Actor
     {
         return m_BeWatched.Count;
     }
+}
+
+public enum ActorState
+{
+    Idle,
+    Move,
+    AttackToPos,
+    AttackTarget,
+    Skill,
+    BeHit,
+    Cheer,
+    Dead,
+}
+
+// 挂点
+public enum ActorHitPoint
+{
+    Top,
+    Middle,
+    Bottom,
 }

@@ -317,3 +317,16 @@ public class Actor2D : ActorBase
         return GetActroDir(fAngle);
     }
 }
+
+// 8方向
+public enum Dir
+{
+    Right,
+    RightUp,
+    Up,
+    LeftUp,
+    Left,
+    LeftDown,
+    Down,
+    RightDown,
+}

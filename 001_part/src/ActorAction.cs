@@ -116,3 +116,14 @@ public class Action_Dead : ActorAction {
         return ActionType.Dead;
     }
 }
+
+public enum ActionType {
+    Unknow,
+    Idle,
+    Move,
+    AttackToPos,
+    AttackToTarget,
+    Skill,
+    Cheer,
+    Dead,
+}

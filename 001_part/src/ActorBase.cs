@@ -65,3 +65,14 @@ public class ActorBase  {
         return 0f;
     }
 }
+
+public enum AnimType {
+    Idle,
+    Move,
+    NearAttack,
+    FarAttack,
+    Skill,
+    BeHit,
+    Cheer,
+    Dead,
+}

@@ -31,10 +31,30 @@ public class BuffShowMgr : MonoBehaviour {
     // 添加持续技能buff
     public void AddSustainBuff(string strPrefab, int nTeamID)
     {
+        if (m_Sustain.ContainsKey(nTeamID))
+        {
+            return;
+        }
+
+        // Shown at the team's position, its 2D y on world z as for the actors.
+        Effect effect = new Effect(strPrefab);
+        Team team = TeamMgr.Instance.GetTeam(nTeamID);
+        if (team != null)
+        {
+            Vector2 vPos = team.GetPos();
+            effect.SetPos(new Vector3(vPos.x, 0.0f, vPos.y));
+        }
+        effect.Play();
+        m_Sustain.Add(nTeamID, effect);
     }
 
     public void RemoveSustainBuff(int nType)
     {
-
+        Effect effect;
+        if (m_Sustain.TryGetValue(nType, out effect))
+        {
+            effect.Destroy();
+            m_Sustain.Remove(nType);
+        }
     }
 }

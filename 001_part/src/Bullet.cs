@@ -264,3 +264,8 @@ public class Bullet {
         m_nParam = nParam;
     }
 }
+
+public enum BulletType {
+    Beeline,        // 直线
+    Parabola,       // 抛物线
+}

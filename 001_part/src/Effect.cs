@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Experimental.Director;
 
 /// <summary>
 /// Wraps one prefab instance, driven by its Animator or, when there is none, by its root
@@ -226,4 +225,9 @@ public class Effect {
     {
         return m_nUsingCount;
     }
+}
+
+public enum EffectType {
+    Anim,
+    Particle,
 }

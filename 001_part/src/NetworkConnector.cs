@@ -112,6 +112,7 @@ public class NetworkConnector : MonoBehaviour
         
         // Add log event listeners
         sfs.AddLogListener(LogLevel.DEBUG, OnDebugMessage);
+        sfs.AddLogListener(LogLevel.INFO, OnInfoMessage);
         sfs.AddLogListener(LogLevel.WARN, OnWarnMessage);
         sfs.AddLogListener(LogLevel.ERROR, OnErrorMessage);
 

@@ -1,4 +1,3 @@
-using Debugger;
 using System.Collections.Generic;
 using UnityEngine;
 using System.IO;

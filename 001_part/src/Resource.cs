@@ -407,7 +407,7 @@ public class Resource : MonoBehaviour
             strABPath = Application.streamingAssetsPath;
         }
 
-        if (config.m_eResType == ResType.Lua)
+        if (config.m_eResType == ResType.Script)
         {
             strABPath = strABPath + "/" + LuaConst.osDir + "/" + config.m_strABName;
         }
@@ -562,4 +562,21 @@ public class Resource : MonoBehaviour
     {
         return Load<AnimatorOverrideController>(strResName);
     }
+}
+
+// 已加载的 AssetBundle
+public class ABCacheData
+{
+    public string m_strABName = null;
+    public AssetBundle m_AB = null;
+    public bool m_bLoading = false;   // 正在异步加载
+}
+
+// 异步加载请求
+public class AsyncLoadRequest
+{
+    public string m_strResName = null;
+    public UnityAction<Object> m_callback = null;
+    public ABCacheData m_ABData = null;
+    public List<ABCacheData> m_Dep = new List<ABCacheData>();   // 依赖
 }

@@ -166,3 +166,15 @@ public class ResPackageConfig {
   }
 
 }
+
+public enum ResType {
+  Other = 0,
+  Script,       // Lua 脚本
+  ResConfig,
+  PatchConfig,
+}
+
+public enum ResConfigType {
+  Main = 0,     // 包体
+  Patch,        // 补丁
+}

@@ -146,7 +146,7 @@ public class SDKManager : MonoBehaviour
 	/// <param name="ServerName">服务器名称，必传- 如果没有，传"0"</param>
 	public void enterGameStat (string RoleId, string RoleName, string RoleLevel, string ServerId, string ServerName)
 	{
-		SDKScript.createRoleStat (RoleId, RoleName, RoleLevel, ServerId, ServerName);
+		SDKScript.enterGameStat (RoleId, RoleName, RoleLevel, ServerId, ServerName);
 	}
 
 
@@ -157,7 +157,7 @@ public class SDKManager : MonoBehaviour
 	/// <param name="ServerName">服务器名称，必传- 如果没有，传"0"</param>
 	public void recordRoleInf (string RoleId, string RoleName, string RoleLevel, string ServerId, string ServerName)
 	{
-		SDKScript.createRoleStat (RoleId, RoleName, RoleLevel, ServerId, ServerName);
+		SDKScript.recordRoleInf (RoleId, RoleName, RoleLevel, ServerId, ServerName);
 	}
 
 	/// <summary>
@@ -214,4 +214,11 @@ public class SDKManager : MonoBehaviour
 			ExitSDKCB (msg);
 		}
 	}
+}
+
+public enum ESDKTYPE
+{
+	None = 0,
+	China_Android,
+	Foreign_Android,
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Boomlagoon.JSON;
 using LuaInterface;
 
 /// <summary>
@@ -161,6 +160,7 @@ public class SkillShow
             Vector3 vBegin = pSender.GetHitPointPos(1);
 
             Bullet pBullet = BulletMgr.Instance.CreateBullet(m_Bullet.strEffect);
+            pBullet.SetBulletType((BulletType)m_Bullet.nType);
             pBullet.Run(vBegin, vEnd, m_Bullet.fSpeed);
             pBullet.SetHitEvent(SkillBulletHitEvent, m_nID, nTargetIndex);
     }

@@ -22,3 +22,46 @@ internal class SkillStageData {
     public SkillShowStage eType;    // 生效类型
     public int nValue;              // 参数
 }
+
+// 技能表现阶段
+internal enum SkillShowStage {
+    Send,
+    Bullet,
+    HitArea,
+    Hit,
+    CallEvent,
+}
+
+public enum HitAreaType {
+    Center,
+    All,
+}
+
+// 发射
+internal struct SendParam {
+    public string strEffect;
+    public string strSound;
+}
+
+// 子弹
+internal struct BulletParam {
+    public string strEffect;
+    public float fSpeed;
+    public int nType;
+    public float fDelayTime;
+}
+
+// 命中
+internal struct HitParam {
+    public string strEffect;
+    public string strSound;
+    public float fDelayTime;
+}
+
+// 命中区域
+internal struct HitAreaParam {
+    public string strEffect;
+    public string strSound;
+    public int nType;
+    public float fDelayTime;
+}

@@ -355,3 +355,10 @@ public class Tab
         return m_listSpecial;
     }
 }
+
+public enum TabHeadType
+{
+    Int,
+    Float,
+    String,
+}

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using UnityEngine.Events;
-using UnityEngine.Networking;
 
 public enum PatchUpdaterState {
   [Description("待命")]

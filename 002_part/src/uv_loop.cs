@@ -1,5 +1,6 @@
 [global::System.Serializable]
 public partial class uv_loop : global::UnityEngine.MonoBehaviour {
+    public global::UnityEngine.Vector2 scrollSpeed;
     public uv_loop() {
     }
     /// <summary>

@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Job 1: the host adds GameStart to a GameObject and runs frames.
+public class GameStartTests
+{
+    const string Head = "int\tstring\tstring\tstring\tstring\tstring\tstring\nid\tABName\tType\tCRC\tSize\tRes\tDependent\n";
+
+    static string StartGame(string strScript, int nFrames)
+    {
+        TestEnv.WriteBundle(Application.streamingAssetsPath + "/AssetBundle/resourceconfig", "Assets/Resource/resourceconfig.txt",
+            "-3\n" + Head + "0\tstart_lua\t1\t0\t0\tAssets/Lua/start_main.lua\t\n");
+        TestEnv.WriteBundle(Application.streamingAssetsPath + "/Android/start_lua", "Assets/Lua/start_main.lua", strScript);
+        Resource.Instance.ReleaseAll();
+
+        TextWriter old = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            GameObject go = new GameObject();
+            go.name = "GameStart";
+            go.AddComponent<GameStart>();
+            TestEnv.Frames(nFrames);
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return log.ToString();
+    }
+
+    static Text CountDown(string strName)
+    {
+        GameObject go = new GameObject();
+        Text text = go.AddComponent<Text>();
+        UITextTimer timer = new UITextTimer();
+        timer.Init(text, 3.0f);
+        SchedulingMgr.Instance.AddScheduling(strName, timer);
+        return text;
+    }
+
+    [Fact]
+    public void StartRunsTheMainScriptAndPumpsTheManagers()
+    {
+        string strLog = StartGame("started = 0\nfunction Main() started = started + 1; Method.DebugLog('main ran', '00FF00') end", 1);
+
+        Assert.Contains("Resource Init", strLog);
+        Assert.Contains("LoadResConfig OK", strLog);
+        Assert.Contains("main ran", strLog);
+        Assert.Equal(1.0, Convert.ToDouble(LuaManager.GetMainState().DoString("return started")[0]));
+
+        // Nothing but GameMgr calls SchedulingMgr.LogicUpdate: the countdown moves with the frames.
+        Text text = CountDown("start_timer");
+        Assert.Equal("00:03", text.text);
+        TestEnv.Frames(11);
+        Assert.Equal("00:02", text.text);
+    }
+
+    [Fact]
+    public void AMainScriptErrorIsLoggedAndTheFramesGoOn()
+    {
+        string strLog = StartGame("function Main() error('broken main script') end", 1);
+
+        Assert.Contains("broken main script", strLog);
+        Text text = CountDown("start_timer_after_error");
+        TestEnv.Frames(11);
+        Assert.Equal("00:02", text.text);
+    }
+}

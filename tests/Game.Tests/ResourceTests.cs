@@ -1,0 +1,182 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Job 2: asset-bundle resources through Resource, on stand-in bundles written here (prefix res_).
+public class ResourceTests
+{
+    internal static string AB { get { return Application.streamingAssetsPath + "/AssetBundle"; } }
+    internal static string PatchDir { get { return Application.persistentDataPath + "/patch"; } }
+
+    internal static string Row(int nID, string strAB, ResType eType, string strRes, string strDep = "", string strCRC = "0", long nSize = 0)
+    {
+        return string.Join("\t", nID, strAB, (int)eType, strCRC, nSize, strRes, strDep);
+    }
+
+    internal static string Config(int nVersion, params string[] rows)
+    {
+        return "-" + nVersion + "\nint\tstring\tstring\tstring\tstring\tstring\tstring\nid\tABName\tType\tCRC\tSize\tRes\tDependent\n"
+            + string.Join("\n", rows);
+    }
+
+    static void Init(string strConfig)
+    {
+        TestEnv.WriteBundle(AB + "/resourceconfig", "Assets/Resource/resourceconfig.txt", strConfig);
+        Resource.Instance.Init();
+    }
+
+    static void WritePatch(string strPatchConfig, string strResConfig)
+    {
+        TestEnv.WriteBundle(PatchDir + "/PatchConfig", "Assets/Resource/PatchConfig.txt", strPatchConfig);
+        TestEnv.WriteBundle(PatchDir + "/AssetBundle/resourceconfig", "Assets/Resource/resourceconfig.txt", strResConfig);
+    }
+
+    // Init with no patch in use: a patch folder that is missing leaves an earlier patch's configs
+    // in place, so a patch whose limit version differs is read first (which clears them), then removed.
+    internal static void InitClean(string strConfig)
+    {
+        WritePatch("0\t-1", Config(0));
+        Init(strConfig);
+        Directory.Delete(PatchDir, true);
+    }
+
+    static Object LoadAsync(string strRes)
+    {
+        bool bCalled = false;
+        Object ret = null;
+        Assert.True(Resource.Instance.Load(strRes, o => { bCalled = true; ret = o; }));
+        Assert.False(bCalled);
+        for (int i = 0; i < 10 && !bCalled; ++i)
+        {
+            TestEnv.Frames(1);
+        }
+        Assert.True(bCalled);
+        return ret;
+    }
+
+    [Fact]
+    public void Job2_LoadsAssetsWithTheirDependencies()
+    {
+        TestEnv.WriteBundle(AB + "/res_common", "Assets/Res/res_common.txt", "common", "Assets/Res/res_icon.png", "");
+        TestEnv.WriteBundle(AB + "/res_units", "Assets/Res/res_info.txt", "info",
+            "Assets/Res/res_hero.prefab", "{\"name\":\"res_hero\",\"components\":[],\"children\":[{\"name\":\"hit\",\"components\":[]}]}");
+        InitClean(Config(3,
+            Row(0, "res_common", ResType.Other, "Assets/Res/res_common.txt|Assets/Res/res_icon.png"),
+            Row(1, "res_units", ResType.Other, "Assets/Res/res_hero.prefab|Assets/Res/res_info.txt", "res_common")));
+
+        GameObject hero = Resource.Instance.LoadProfab("Assets/Res/res_hero.prefab");
+        GameObject clone = Object.Instantiate(hero);
+        Assert.Equal("res_hero(Clone)", clone.name);
+        Assert.NotNull(clone.transform.Find("hit"));
+        Object.Destroy(clone);
+
+        // The dependency was opened with res_units: it is served from the cache once its file is gone.
+        File.Delete(AB + "/res_common");
+        Assert.Equal("common", Resource.Instance.LoadText("Assets/Res/res_common.txt"));
+        Assert.NotNull(Resource.Instance.LoadSprite("Assets/Res/res_icon.png"));
+        Assert.Equal("info", Resource.Instance.Load<TextAsset>("Assets/Res/res_info.txt").text);
+        Assert.Equal(3, Resource.Instance.GetMainVersion());
+        Assert.Equal(3, Resource.Instance.GetVersion());
+    }
+
+    [Fact]
+    public void Job2_AsyncLoadCallsBackAfterFramesWithItsDependencyLoaded()
+    {
+        TestEnv.WriteBundle(AB + "/res_adep", "Assets/Res/res_adep.txt", "adep");
+        TestEnv.WriteBundle(AB + "/res_async", "Assets/Res/res_async.txt", "async");
+        InitClean(Config(3,
+            Row(0, "res_adep", ResType.Other, "Assets/Res/res_adep.txt"),
+            Row(1, "res_async", ResType.Other, "Assets/Res/res_async.txt", "res_adep")));
+
+        Assert.Equal("async", ((TextAsset)LoadAsync("Assets/Res/res_async.txt")).text);
+        File.Delete(AB + "/res_adep");
+        Assert.Equal("adep", Resource.Instance.LoadText("Assets/Res/res_adep.txt"));
+    }
+
+    [Fact]
+    public void Job2_PatchOverridesOnlyAtItsLimitVersion()
+    {
+        string strMain = Config(3, Row(0, "res_pack", ResType.Other, "Assets/Res/res_pack.txt"));
+        string strPatch = Config(7, Row(0, "res_pack", ResType.Other, "Assets/Res/res_pack.txt"),
+            Row(1, "res_lua", ResType.Script, "Assets/Lua/res_main.lua"));
+        TestEnv.WriteBundle(AB + "/res_pack", "Assets/Res/res_pack.txt", "main");
+        TestEnv.WriteBundle(PatchDir + "/AssetBundle/res_pack", "Assets/Res/res_pack.txt", "patched");
+        TestEnv.WriteBundle(PatchDir + "/Android/res_lua", "Assets/Lua/res_main.lua", "-- res patch");
+        try
+        {
+            WritePatch("7\t2\tres_pack\tres_lua", strPatch);
+            Init(strMain);
+            Assert.Equal("main", Resource.Instance.LoadText("Assets/Res/res_pack.txt"));
+            Assert.Equal(3, Resource.Instance.GetVersion());
+
+            // ReleaseAll drops the cached main bundle, so the next load reopens it from the patch.
+            WritePatch("7\t3\tres_pack\tres_lua", strPatch);
+            Init(strMain);
+            Resource.Instance.ReleaseAll();
+            Assert.Equal("patched", Resource.Instance.LoadText("Assets/Res/res_pack.txt"));
+            Assert.Equal(7, Resource.Instance.GetVersion());
+            Assert.Equal(3, Resource.Instance.GetMainVersion());
+
+            // A patched script bundle is listed and read from patch/Android.
+            Assert.Equal("res_lua", Assert.Single(Resource.Instance.GetScriptList()).m_strABName);
+            AssetBundle ab = Resource.Instance.LoadAssetBundle("res_lua");
+            Assert.Equal("-- res patch", ab.LoadAsset<TextAsset>("Assets/Lua/res_main.lua").text);
+        }
+        finally
+        {
+            InitClean(strMain);
+            Resource.Instance.ReleaseAll();
+        }
+    }
+
+    [Fact]
+    public void ANameNoBundleHoldsGivesNullAndNoAB()
+    {
+        InitClean(Config(3, Row(0, "res_listed", ResType.Other, "Assets/Res/res_listed.txt")));
+        Assert.True(Resource.Instance.CheckRes("Assets/Res/res_listed.txt"));
+        Assert.False(Resource.Instance.CheckRes("Assets/Res/res_nothing.txt"));
+
+        TextWriter old = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            Assert.Null(Resource.Instance.LoadText("Assets/Res/res_nothing.txt"));
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        Assert.Contains("No AB", log.ToString());
+    }
+
+    // The async path looks names up in the main config only and opens main bundle files only.
+    [Fact]
+    public void AsyncLoadUsesThePatchToo()
+    {
+        string strMain = Config(3, Row(0, "res_apatch", ResType.Other, "Assets/Res/res_apatch.txt"));
+        TestEnv.WriteBundle(AB + "/res_apatch", "Assets/Res/res_apatch.txt", "main");
+        TestEnv.WriteBundle(PatchDir + "/AssetBundle/res_apatch", "Assets/Res/res_apatch.txt", "patched");
+        try
+        {
+            WritePatch("4\t3\tres_apatch", Config(4, Row(0, "res_apatch", ResType.Other, "Assets/Res/res_apatch.txt")));
+            Init(strMain);
+            Assert.Equal("patched", ((TextAsset)LoadAsync("Assets/Res/res_apatch.txt")).text);
+        }
+        finally
+        {
+            InitClean(strMain);
+            Resource.Instance.ReleaseAll();
+        }
+    }
+
+    // A listed bundle whose file is missing: the caller must still hear back (with null).
+    [Fact]
+    public void AsyncLoadOfAMissingBundleFileStillCallsBack()
+    {
+        InitClean(Config(3, Row(0, "res_gone", ResType.Other, "Assets/Res/res_gone.txt")));
+        Assert.Null(LoadAsync("Assets/Res/res_gone.txt"));
+    }
+}
