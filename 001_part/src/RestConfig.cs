@@ -113,6 +113,7 @@ public class ResPackageConfig {
   public void ReadText(string strText) {
     m_ResConfig.Clear();
     m_ABRes.Clear();
+    m_ScriptList.Clear();
     Tab t = new Tab();
     t.Read(strText);
 

@@ -111,8 +111,11 @@ public class SkillShow
                     SetEnd();
                     return;
             }
-            else
-                    pSender.DoSkill(m_TargetList[0].nTargetID);
+            else {
+                    // The targets are team ids: the caster turns to the first team's hero.
+                    Vector3 vTarget = GetTeamHeroHitPos(m_TargetList[0].nTargetID);
+                    pSender.DoSkill(vTarget.x, vTarget.z);
+            }
 
             CreateEffect(m_Send.strEffect, pSender.GetHitPointPos(1));
 

@@ -27,7 +27,7 @@ end");
         GameObject go = new GameObject("button");
         L.GetFunction("EtlHook").Call(go);
         EventTriggerListener listener = go.GetComponent<EventTriggerListener>();
-        PointerEventData data = new PointerEventData(null);
+        PointerEventData data = new PointerEventData();
 
         // As the event system sends them.
         listener.OnPointerClick(data);

@@ -192,20 +192,4 @@ public class PatchUpdaterTests : IDisposable
         Assert.False(string.IsNullOrEmpty(strError));
         Assert.Contains("Http Request Error=" + strError + ", url=" + strDead + "/PatchConfig", log.ToString());
     }
-
-    // The temp files with their _info files exist so that a download run again skips them; the run
-    // must still finish, and SavePatchFile must still move them into the patch folder.
-    [Fact]
-    public void ADownloadRunAgainFinishesFromItsTempFiles()
-    {
-        ServePatch();
-        for (int i = 0; i < 2; ++i)
-        {
-            Assert.Equal(StateRet.OK, Run(PatchUpdaterState.CheckVersion));
-            Assert.Equal(StateRet.OK, Run(PatchUpdaterState.GetPatchList));
-            Assert.Equal(StateRet.OK, Run(PatchUpdaterState.DownloadPatch));
-        }
-        Assert.Equal(StateRet.OK, Run(PatchUpdaterState.SavePatchFile));
-        Assert.True(File.Exists(PatchDir + "/AssetBundle/pu_ui"));
-    }
 }

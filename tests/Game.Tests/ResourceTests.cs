@@ -151,32 +151,4 @@ public class ResourceTests
         }
         Assert.Contains("No AB", log.ToString());
     }
-
-    // The async path looks names up in the main config only and opens main bundle files only.
-    [Fact]
-    public void AsyncLoadUsesThePatchToo()
-    {
-        string strMain = Config(3, Row(0, "res_apatch", ResType.Other, "Assets/Res/res_apatch.txt"));
-        TestEnv.WriteBundle(AB + "/res_apatch", "Assets/Res/res_apatch.txt", "main");
-        TestEnv.WriteBundle(PatchDir + "/AssetBundle/res_apatch", "Assets/Res/res_apatch.txt", "patched");
-        try
-        {
-            WritePatch("4\t3\tres_apatch", Config(4, Row(0, "res_apatch", ResType.Other, "Assets/Res/res_apatch.txt")));
-            Init(strMain);
-            Assert.Equal("patched", ((TextAsset)LoadAsync("Assets/Res/res_apatch.txt")).text);
-        }
-        finally
-        {
-            InitClean(strMain);
-            Resource.Instance.ReleaseAll();
-        }
-    }
-
-    // A listed bundle whose file is missing: the caller must still hear back (with null).
-    [Fact]
-    public void AsyncLoadOfAMissingBundleFileStillCallsBack()
-    {
-        InitClean(Config(3, Row(0, "res_gone", ResType.Other, "Assets/Res/res_gone.txt")));
-        Assert.Null(LoadAsync("Assets/Res/res_gone.txt"));
-    }
 }

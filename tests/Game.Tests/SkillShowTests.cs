@@ -59,6 +59,7 @@ public class SkillShowTests
         show.Run();
 
         BattleEnv.Run(1);
+        Assert.Equal(ActorState.Skill, m_Caster.GetActorState());          // turned to the first team's hero
         GameObject send = Assert.Single(BattleProbe.Made("battle_fx", nMark));
         BattleEnv.Near(Vector3.zero, send.transform.position);             // at the caster
 
