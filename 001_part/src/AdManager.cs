@@ -165,11 +165,15 @@ public class AdManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A picture fetched over HTTP is kept in the archive, where the next fetch finds it.
+    /// </summary>
     IEnumerator DownOne(GameAdInfo info, int nIndex)
     {
         string strFile = PathOfArchive() + "/" + info.strImageName;
+        bool bArchived = File.Exists(strFile);
         byte[] bytes = null;
-        if (File.Exists(strFile))
+        if (bArchived)
         {
             bytes = File.ReadAllBytes(strFile);
         }
@@ -181,7 +185,6 @@ public class AdManager : MonoBehaviour
             if (string.IsNullOrEmpty(www.error))
             {
                 bytes = www.bytes;
-                WriteAllBytes(strFile, bytes);
             }
             else
             {
@@ -192,6 +195,10 @@ public class AdManager : MonoBehaviour
 
         if (bytes != null)
         {
+            if (!bArchived)
+            {
+                WriteAllBytes(strFile, bytes);
+            }
             Texture2D tex = new Texture2D(2, 2);
             tex.LoadImage(bytes);
             tex.name = info.strImageName;

@@ -53,7 +53,8 @@ end";
                 try { ctx = await m_Listener.GetContextAsync(); } catch { return; }
                 string strPath = ctx.Request.Url.AbsolutePath;
                 Hits.AddOrUpdate(strPath, 1, (k, n) => n + 1);
-                byte[] bytes = System.Text.Encoding.UTF8.GetBytes("png" + strPath);
+                byte[] bytes = System.Text.Encoding.ASCII.GetBytes("?PNG" + strPath); // a PNG signature
+                bytes[0] = 0x89;
                 ctx.Response.StatusCode = strPath.StartsWith("/pic") ? 200 : 404;
                 ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 ctx.Response.Close();
@@ -111,7 +112,7 @@ end";
                 Assert.Equal(1, server.HitCount("/pic/a.png"));
                 Assert.Equal(1, server.HitCount("/pic/b.png"));
                 Assert.Equal(0, server.HitCount("/pic/c.png"));
-                Assert.Equal("png/pic/b.png", File.ReadAllText(AdManager.PathOfArchive() + "/ad_b.png"));
+                Assert.EndsWith("PNG/pic/b.png", File.ReadAllText(AdManager.PathOfArchive() + "/ad_b.png"));
             }
         }
 
