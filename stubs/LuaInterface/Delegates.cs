@@ -11,7 +11,7 @@ namespace LuaInterface
 {
     using KeraLua;
 
-    public class LuaBaseRef : IDisposable
+    public class LuaBaseRef
     {
         internal LuaState m_State;
         int m_nRef;
@@ -25,12 +25,6 @@ namespace LuaInterface
         }
 
         internal void Push(IntPtr L) { LuaDLL.Get(L).RawGetInteger(LuaRegistry.Index, m_nRef); }
-
-        public void Dispose()
-        {
-            if (m_nRef != 0 && m_State.m_Lua != null) m_State.m_Lua.Unref(LuaRegistry.Index, m_nRef);
-            m_nRef = 0;
-        }
     }
 
     public class LuaTable : LuaBaseRef

@@ -29,7 +29,7 @@ namespace LuaInterface
         public static void Log(string str) { Console.Out.WriteLine(str); }
     }
 
-    public class LuaState : IDisposable
+    public class LuaState
     {
         // Class tables, instance lookups through registered getters/setters and base tables, and
         // the wrapper that turns a C# function's error marker into a Lua error.
@@ -206,14 +206,6 @@ return H";
             LuaFunction func = m_Lua.GetGlobal(name) == LuaType.Function ? new LuaFunction(m_pMain, -1) : null;
             m_Lua.Pop(1);
             return func;
-        }
-
-        public void Dispose()
-        {
-            if (m_Lua == null) return;
-            m_Lua.Dispose();
-            s_dStates.Remove(m_pMain);
-            m_Lua = null;
         }
 
         internal static LuaState Get(IntPtr L)

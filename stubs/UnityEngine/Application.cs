@@ -38,7 +38,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Out.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Out.WriteLine(message); }
         public static void LogError(object message) { Console.Out.WriteLine(message); }
         public static void LogException(Exception exception) { Console.Out.WriteLine(exception.GetType().FullName + ": " + exception.Message); }
     }
@@ -76,12 +75,11 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        public string name;
         public GameObject[] GetRootGameObjects() { return Engine.Roots(); }
     }
 
     public static class SceneManager
     {
-        public static Scene GetSceneByName(string name) { return new Scene { name = name }; }
+        public static Scene GetSceneByName(string name) { return new Scene(); }
     }
 }

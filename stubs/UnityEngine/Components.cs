@@ -1,12 +1,12 @@
 // Stand-in for the Unity engine's built-in components (not the engine's code): Animator,
 // ParticleSystem, Renderer, SpriteRenderer, Material, Camera, Canvas, AI.NavMeshAgent, Physics
-// with box colliders, TextAnchor. Nothing is drawn; each keeps the state its callers read back.
+// with colliders, TextAnchor. Nothing is drawn; each keeps the state its callers read back.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { }
 
     public struct AnimatorStateInfo
     {
@@ -175,7 +175,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
         public bool flipY { get; set; }
     }
@@ -248,8 +247,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector3 point { get; internal set; }
     }
 
     public abstract class Collider : Component
@@ -260,37 +257,6 @@ namespace UnityEngine
 
         // Distance along the ray to where it enters the collider, or -1 when it misses.
         internal abstract float Hit(Ray ray);
-    }
-
-    // An axis-aligned box (rotation is ignored) at center, of size, scaled with the object.
-    public class BoxCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
-
-        internal override float Hit(Ray ray)
-        {
-            Vector3 c = transform.TransformPoint(center);
-            Vector3 e = Vector3.Scale(size, transform.lossyScale) * 0.5f;
-            float[] o = { ray.origin.x, ray.origin.y, ray.origin.z };
-            float[] d = { ray.direction.x, ray.direction.y, ray.direction.z };
-            float[] lo = { c.x - Math.Abs(e.x), c.y - Math.Abs(e.y), c.z - Math.Abs(e.z) };
-            float[] hi = { c.x + Math.Abs(e.x), c.y + Math.Abs(e.y), c.z + Math.Abs(e.z) };
-            float tMin = 0.0f, tMax = float.MaxValue;
-            for (int i = 0; i < 3; i++)
-            {
-                if (d[i] == 0.0f)
-                {
-                    if (o[i] < lo[i] || o[i] > hi[i]) return -1.0f;
-                    continue;
-                }
-                float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
-                tMin = Math.Max(tMin, Math.Min(t1, t2));
-                tMax = Math.Min(tMax, Math.Max(t1, t2));
-                if (tMin > tMax) return -1.0f;
-            }
-            return tMin;
-        }
     }
 
     public static class Physics
@@ -307,7 +273,7 @@ namespace UnityEngine
                 float t = c.Hit(ray);
                 if (t < 0.0f || t >= fBest) continue;
                 fBest = t;
-                hitInfo = new RaycastHit { collider = c, point = ray.origin + ray.direction * t };
+                hitInfo = new RaycastHit { collider = c };
             }
             return hitInfo.collider != null;
         }

@@ -36,15 +36,15 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData { }
 
-    public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerEnterHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler { }
+    public interface IPointerDownHandler { }
+    public interface IPointerEnterHandler { }
+    public interface IPointerExitHandler { }
+    public interface IPointerUpHandler { }
     public interface ISelectHandler { void OnSelect(BaseEventData eventData); }
-    public interface IUpdateSelectedHandler { void OnUpdateSelected(BaseEventData eventData); }
-    public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface IDragHandler { void OnDrag(PointerEventData eventData); }
-    public interface IDropHandler { void OnDrop(PointerEventData eventData); }
+    public interface IUpdateSelectedHandler { }
+    public interface IBeginDragHandler { }
+    public interface IEndDragHandler { }
+    public interface IDragHandler { }
+    public interface IDropHandler { }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> m_lCalls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { m_lCalls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_lCalls.Remove(call); }
         public void RemoveAllListeners() { m_lCalls.Clear(); }
         public void Invoke()
         {
@@ -27,7 +26,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> m_lCalls = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { m_lCalls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_lCalls.Remove(call); }
         public void RemoveAllListeners() { m_lCalls.Clear(); }
         public void Invoke(T0 arg0)
         {

@@ -95,7 +95,6 @@ namespace UnityEngine.UI
 
     public struct UIVertex
     {
-        public Vector3 position;
         public Color32 color;
     }
 

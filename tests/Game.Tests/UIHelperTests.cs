@@ -131,7 +131,6 @@ public class UIHelperTests
     public void GradientColoursTheBottomOfEachQuad()
     {
         Text text = Add<Text>("Label");
-        text.color = Color.red;
         Gradient gradient = text.gameObject.AddComponent<Gradient>();
         List<UIVertex> listIn = new List<UIVertex>();
         for (int i = 0; i < 12; ++i)
