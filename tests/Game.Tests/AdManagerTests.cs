@@ -148,27 +148,21 @@ end");
     {
         LuaState L = Lua();
         AdManager mgr = AdManager.Instance;
-        StringWriter log = new StringWriter();
-        TextWriter old = System.Console.Out;
+        string strLog;
         using (PicServer server = new PicServer())
         {
             L.GetFunction("AdLoad").Call(
                 Ad(1, server.Url + "gone.png", "ad_gone.png", "Gone", 1600000000, 1800000000),
                 Ad(2, server.Url + "pic/d.png", "ad_d.png", "Kept", 1600000000, 1800000000));
-            System.Console.SetOut(log);
-            try
+            strLog = TestEnv.Log(delegate
             {
                 L.DoString("local m = AdManager.Instance m:BeginDown(m.m_lAds)");
                 PumpUntilDone(L);
-            }
-            finally
-            {
-                System.Console.SetOut(old);
-            }
+            });
         }
 
         Assert.Equal(1L, System.Convert.ToInt64(L.DoString("return adDone")[0]));
-        Assert.Contains("gone.png", log.ToString());
+        Assert.Contains("gone.png", strLog);
         Assert.Single(mgr.AdPics);
         Assert.Equal("Kept", mgr.GetAdTexture(1).strText);
         Assert.Null(mgr.GetAdTexture(0));

@@ -40,10 +40,7 @@ static class BattleEnv
             Fx, "{\"components\":[\"Animator\",\"BattleProbe\"]}",
             Spark, "{\"components\":[\"ParticleSystem\",\"BattleProbe\"]}",
             Arrow, strPlain, Ball, strPlain, Bolt, strPlain);
-        TestEnv.WriteBundle(strDir + "resourceconfig", "Assets/Resource/resourceconfig.txt",
-            "-1\nint\tstring\tstring\tstring\tstring\tstring\tstring\nid\tABName\tType\tCRC\tSize\tRes\tDependent\n"
-            + "0\tbattle_units\t0\t0\t0\t" + string.Join("|", Hero, Fx, Spark, Arrow, Ball, Bolt) + "\t\n");
-        Resource.Instance.Init();
+        TestEnv.InitResources(TestEnv.Config(1, TestEnv.Row(0, "battle_units", ResType.Other, string.Join("|", Hero, Fx, Spark, Arrow, Ball, Bolt))));
         ActorMgr.Instance.Release();
         Assert.NotNull(GameMgr.Instance);
     }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -7,30 +6,20 @@ using Xunit;
 // Job 1: the host adds GameStart to a GameObject and runs frames.
 public class GameStartTests
 {
-    const string Head = "int\tstring\tstring\tstring\tstring\tstring\tstring\nid\tABName\tType\tCRC\tSize\tRes\tDependent\n";
-
     static string StartGame(string strScript, int nFrames)
     {
         TestEnv.WriteBundle(Application.streamingAssetsPath + "/AssetBundle/resourceconfig", "Assets/Resource/resourceconfig.txt",
-            "-3\n" + Head + "0\tstart_lua\t1\t0\t0\tAssets/Lua/start_main.lua\t\n");
+            TestEnv.Config(3, TestEnv.Row(0, "start_lua", ResType.Script, "Assets/Lua/start_main.lua")));
         TestEnv.WriteBundle(Application.streamingAssetsPath + "/Android/start_lua", "Assets/Lua/start_main.lua", strScript);
         Resource.Instance.ReleaseAll();
 
-        TextWriter old = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
+        return TestEnv.Log(delegate
         {
             GameObject go = new GameObject();
             go.name = "GameStart";
             go.AddComponent<GameStart>();
             TestEnv.Frames(nFrames);
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return log.ToString();
+        });
     }
 
     static Text CountDown(string strName)

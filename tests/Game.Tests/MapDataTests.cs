@@ -5,8 +5,6 @@ using Xunit;
 // Job 8: map data read from bundles.
 public class MapDataTests
 {
-    const string Head = "int\tstring\tstring\tstring\tstring\tstring\tstring\nid\tABName\tType\tCRC\tSize\tRes\tDependent\n";
-
     // A 5x5 grid at 2 bits a cell: value 1 at (2,1), (3,1), (2,2), (3,2), (3,3), the rest 0; then
     // four cells at 4 bits.
     static byte[] MapBytes()
@@ -28,14 +26,12 @@ public class MapDataTests
 
     static void InitMapBundle()
     {
-        TestEnv.WriteBundle(Application.streamingAssetsPath + "/AssetBundle/resourceconfig", "Assets/Resource/resourceconfig.txt",
-            "-1\n" + Head + "0\tmap_data\t0\t0\t0\tAssets/Map/map01.bytes|Assets/Map/sprite.map.asset|Assets/Map/0_0.asset\t\n");
         TestEnv.WriteBundle(Application.streamingAssetsPath + "/AssetBundle/map_data",
             "Assets/Map/map01.bytes", MapBytes(),
             "Assets/Map/sprite.map.asset", "{\"type\":\"SpriteMapData\",\"origin\":{\"x\":0,\"y\":512},\"zoneRow\":2,\"zoneColumn\":3,\"zoneWidth\":256,\"zoneHeight\":256,\"brushes\":[{\"spriteName\":\"grass\",\"sortingLayerIndex\":1}]}",
             "Assets/Map/0_0.asset", "{\"type\":\"SpriteZoneData\",\"cells\":[{\"position\":{\"x\":3,\"y\":4},\"angle\":90,\"scale\":2,\"spriteId\":5,\"sortingOrder\":6}]}");
         Resource.Instance.ReleaseAll();
-        Resource.Instance.Init();
+        TestEnv.InitResources(TestEnv.Config(1, TestEnv.Row(0, "map_data", ResType.Other, "Assets/Map/map01.bytes|Assets/Map/sprite.map.asset|Assets/Map/0_0.asset")));
         MapDataConfig.MapBrunshDataRootPath = "Assets/Map";
     }
 

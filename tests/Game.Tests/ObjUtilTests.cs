@@ -36,10 +36,7 @@ public class ObjUtilTests
     {
         string strDir = Application.streamingAssetsPath + "/AssetBundle/";
         TestEnv.WriteBundle(strDir + "objutil_res", Icon, "", Arrow, "{\"name\":\"objutil_arrow\"}");
-        TestEnv.WriteBundle(strDir + "resourceconfig", "Assets/Resource/resourceconfig.txt",
-            "-1\nint\tstring\tstring\tstring\tstring\tstring\tstring\nid\tABName\tType\tCRC\tSize\tRes\tDependent\n"
-            + "0\tobjutil_res\t0\t0\t0\t" + Icon + "|" + Arrow + "\t\n");
-        Resource.Instance.Init();
+        TestEnv.InitResources(TestEnv.Config(1, TestEnv.Row(0, "objutil_res", ResType.Other, Icon + "|" + Arrow)));
     }
 
     [Fact]

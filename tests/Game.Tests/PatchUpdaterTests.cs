@@ -9,6 +9,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 using static ResourceTests;
+using static TestEnv;
 
 // Job 3: hot-update patching through PatchUpdater against an HTTP server on loopback that each
 // test starts (files served from a temp folder; prefix pu_).
@@ -177,19 +178,9 @@ public class PatchUpdaterTests : IDisposable
     {
         string strDead = "http://127.0.0.1:" + FreePort();
         PatchUpdater.Instance.SetURL(strDead);
-        TextWriter old = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Assert.Equal(StateRet.DownloadError, Run(PatchUpdaterState.CheckVersion));
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
+        string strLog = Log(delegate { Assert.Equal(StateRet.DownloadError, Run(PatchUpdaterState.CheckVersion)); });
         string strError = PatchUpdater.Instance.GetError();
         Assert.False(string.IsNullOrEmpty(strError));
-        Assert.Contains("Http Request Error=" + strError + ", url=" + strDead + "/PatchConfig", log.ToString());
+        Assert.Contains("Http Request Error=" + strError + ", url=" + strDead + "/PatchConfig", strLog);
     }
 }

@@ -3,29 +3,13 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
+using static TestEnv;
 
 // Job 2: asset-bundle resources through Resource, on stand-in bundles written here (prefix res_).
 public class ResourceTests
 {
     internal static string AB { get { return Application.streamingAssetsPath + "/AssetBundle"; } }
     internal static string PatchDir { get { return Application.persistentDataPath + "/patch"; } }
-
-    internal static string Row(int nID, string strAB, ResType eType, string strRes, string strDep = "", string strCRC = "0", long nSize = 0)
-    {
-        return string.Join("\t", nID, strAB, (int)eType, strCRC, nSize, strRes, strDep);
-    }
-
-    internal static string Config(int nVersion, params string[] rows)
-    {
-        return "-" + nVersion + "\nint\tstring\tstring\tstring\tstring\tstring\tstring\nid\tABName\tType\tCRC\tSize\tRes\tDependent\n"
-            + string.Join("\n", rows);
-    }
-
-    static void Init(string strConfig)
-    {
-        TestEnv.WriteBundle(AB + "/resourceconfig", "Assets/Resource/resourceconfig.txt", strConfig);
-        Resource.Instance.Init();
-    }
 
     static void WritePatch(string strPatchConfig, string strResConfig)
     {
@@ -38,7 +22,7 @@ public class ResourceTests
     internal static void InitClean(string strConfig)
     {
         WritePatch("0\t-1", Config(0));
-        Init(strConfig);
+        InitResources(strConfig);
         Directory.Delete(PatchDir, true);
     }
 
@@ -107,13 +91,13 @@ public class ResourceTests
         try
         {
             WritePatch("7\t2\tres_pack\tres_lua", strPatch);
-            Init(strMain);
+            InitResources(strMain);
             Assert.Equal("main", Resource.Instance.LoadText("Assets/Res/res_pack.txt"));
             Assert.Equal(3, Resource.Instance.GetVersion());
 
             // ReleaseAll drops the cached main bundle, so the next load reopens it from the patch.
             WritePatch("7\t3\tres_pack\tres_lua", strPatch);
-            Init(strMain);
+            InitResources(strMain);
             Resource.Instance.ReleaseAll();
             Assert.Equal("patched", Resource.Instance.LoadText("Assets/Res/res_pack.txt"));
             Assert.Equal(7, Resource.Instance.GetVersion());
@@ -138,17 +122,7 @@ public class ResourceTests
         Assert.True(Resource.Instance.CheckRes("Assets/Res/res_listed.txt"));
         Assert.False(Resource.Instance.CheckRes("Assets/Res/res_nothing.txt"));
 
-        TextWriter old = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Assert.Null(Resource.Instance.LoadText("Assets/Res/res_nothing.txt"));
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        Assert.Contains("No AB", log.ToString());
+        string strLog = Log(delegate { Assert.Null(Resource.Instance.LoadText("Assets/Res/res_nothing.txt")); });
+        Assert.Contains("No AB", strLog);
     }
 }

@@ -1,28 +1,11 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static TestEnv;
 
 // Job 11: the platform SDK bridge, on the device stand-in that logs each call.
 public class SDKManagerTests
 {
-    static string Log(Action action)
-    {
-        TextWriter old = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return log.ToString();
-    }
-
     [Fact]
     public void ChinaThenForeignThenNoSdk()
     {

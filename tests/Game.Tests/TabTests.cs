@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
-using static ResourceTests;
+using static TestEnv;
 
 // Job 4: tab tables and the pack-time configs (ResPackageConfig, PatchConfig) in and out as text.
 public class TabTests

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.IO.Compression;
@@ -26,6 +27,42 @@ static class TestEnv
         {
             UnityEngine.Engine.RunFrame(fDelta);
         }
+    }
+
+    // A row of the packaged resource config, ResPackageConfig's table.
+    public static string Row(int nID, string strAB, ResType eType, string strRes, string strDep = "", string strCRC = "0", long nSize = 0)
+    {
+        return string.Join("\t", nID, strAB, (int)eType, strCRC, nSize, strRes, strDep);
+    }
+
+    public static string Config(int nVersion, params string[] rows)
+    {
+        return "-" + nVersion + "\nint\tstring\tstring\tstring\tstring\tstring\tstring\nid\tABName\tType\tCRC\tSize\tRes\tDependent\n"
+            + string.Join("\n", rows);
+    }
+
+    // Packs the resource config where Resource looks for it, then Resource.Init reads it.
+    public static void InitResources(string strConfig)
+    {
+        WriteBundle(UnityEngine.Application.streamingAssetsPath + "/AssetBundle/resourceconfig", "Assets/Resource/resourceconfig.txt", strConfig);
+        Resource.Instance.Init();
+    }
+
+    // Runs the action with the standard output captured, and gives what it wrote.
+    public static string Log(Action action)
+    {
+        TextWriter old = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return log.ToString();
     }
 
     // Writes a stand-in asset bundle: a zip whose entries are (path, text or bytes) pairs.

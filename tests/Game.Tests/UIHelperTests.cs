@@ -6,8 +6,6 @@ using Xunit;
 // Job 9: UI helpers.
 public class UIHelperTests
 {
-    const string Head = "int\tstring\tstring\tstring\tstring\tstring\tstring\nid\tABName\tType\tCRC\tSize\tRes\tDependent\n";
-
     static T Add<T>(string strName, Transform parent = null) where T : Component
     {
         GameObject go = new GameObject();
@@ -67,11 +65,9 @@ public class UIHelperTests
     [Fact]
     public void UIStartSlotsAndLuaNotices()
     {
-        TestEnv.WriteBundle(Application.streamingAssetsPath + "/AssetBundle/resourceconfig", "Assets/Resource/resourceconfig.txt",
-            "-1\n" + Head + "0\tui_res\t0\t0\t0\tAssets/UI/icon.png\t\n");
         TestEnv.WriteBundle(Application.streamingAssetsPath + "/AssetBundle/ui_res", "Assets/UI/icon.png", "");
         Resource.Instance.ReleaseAll();
-        Resource.Instance.Init();
+        TestEnv.InitResources(TestEnv.Config(1, TestEnv.Row(0, "ui_res", ResType.Other, "Assets/UI/icon.png")));
         LuaInterface.LuaState L = LuaManager.GetMainState() ?? LuaManager.CreateMainState();
         L.DoString("ui_seen = '' function c2l_OnUIStart(s) ui_seen = ui_seen .. 'start ' .. s .. ';' end function c2l_OnUIDestroy(s) ui_seen = ui_seen .. 'destroy ' .. s .. ';' end");
 
