@@ -67,7 +67,7 @@ end";
 
     static LuaState Lua()
     {
-        LuaState L = LuaManager.GetMainState() ?? LuaManager.CreateMainState();
+        LuaState L = TestEnv.Lua();
         L.DoString(LuaAds);
         return L;
     }

@@ -5,15 +5,10 @@ using Xunit;
 
 public class EventTriggerListenerTests
 {
-    static LuaState Lua()
-    {
-        return LuaManager.GetMainState() ?? LuaManager.CreateMainState();
-    }
-
     [Fact]
     public void LuaHandlersRunOnPointerEvents()
     {
-        LuaState L = Lua();
+        LuaState L = TestEnv.Lua();
         L.DoString(@"
 function EtlHook(go)
   local l = EventTriggerListener.Get(go)
@@ -45,7 +40,7 @@ end");
     [Fact]
     public void GetReusesListenerAndRejectsNonFunctionHandler()
     {
-        LuaState L = Lua();
+        LuaState L = TestEnv.Lua();
         L.DoString(@"
 function EtlTwice(go)
   local a = EventTriggerListener.Get(go)

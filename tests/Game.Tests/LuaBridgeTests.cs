@@ -17,11 +17,6 @@ public class LuaBridgeTests
         public int Add(int nAdd) { m_nValue += nAdd; return m_nValue; }
     }
 
-    static LuaState MainState()
-    {
-        return LuaManager.GetMainState() ?? LuaManager.CreateMainState();
-    }
-
     static double Num(object o)
     {
         return Convert.ToDouble(o);
@@ -30,7 +25,7 @@ public class LuaBridgeTests
     [Fact]
     public void MethodFunctionsAndTheEnumTable()
     {
-        LuaState L = MainState();
+        LuaState L = TestEnv.Lua();
         object[] r = L.DoString(@"
             local v = Method.MoveTowards(0, 0, 3, 4, 2)
             local p = Method.PointRotate(1, 0, 0, 0, 90)
@@ -57,7 +52,7 @@ public class LuaBridgeTests
     [Fact]
     public void WrongCallsRaiseLuaErrorsAndTheStateGoesOn()
     {
-        LuaState L = MainState();
+        LuaState L = TestEnv.Lua();
         Exception e = Assert.ThrowsAny<Exception>(() => L.DoString("return Method.Rab()"));
         Assert.Contains("Rab", e.Message);
         e = Assert.ThrowsAny<Exception>(() => L.DoString("return Method.GetAngleByTwoPoint(0, 0, 0, -1, 1)"));
@@ -68,7 +63,7 @@ public class LuaBridgeTests
     [Fact]
     public void ReflectionWrappersAndEventObjectActFromLua()
     {
-        LuaState L = MainState();
+        LuaState L = TestEnv.Lua();
         L.DoString(@"function bridge_reflect(field, prop, method, ctor, obj)
                 field:Set(obj, 5)
                 prop:Set(obj, 'bob')

@@ -12,7 +12,7 @@ public class ObjUtilTests
 
     static LuaState L
     {
-        get { return LuaManager.GetMainState() ?? LuaManager.CreateMainState(); }
+        get { return TestEnv.Lua(); }
     }
 
     static object[] Call(string strLua, params object[] args)

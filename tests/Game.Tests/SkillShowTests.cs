@@ -43,7 +43,7 @@ public class SkillShowTests
     [Fact]
     public void BulletShowStaggersItsBulletsChangesTheTargetsHpAndCallsLua()
     {
-        LuaState L = LuaManager.GetMainState() ?? LuaManager.CreateMainState();
+        LuaState L = TestEnv.Lua();
         L.DoString("show_calls = {} function OnShowHit(nID, nIndex) show_calls[#show_calls + 1] = nID .. ':' .. nIndex end");
         Team near = Target(6, 0), far = Target(0, 6);
         SkillShow show = NewShow(901);

@@ -20,6 +20,12 @@ static class TestEnv
         UnityEngine.Application.rootPath = Root;
     }
 
+    // The main Lua state, made with every wrap bound when no start has made it yet.
+    public static LuaInterface.LuaState Lua()
+    {
+        return LuaManager.GetMainState() ?? LuaManager.CreateMainState();
+    }
+
     // Runs frames through the engine stand-in.
     public static void Frames(int nCount, float fDelta = 0.1f)
     {

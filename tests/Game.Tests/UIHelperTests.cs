@@ -68,7 +68,7 @@ public class UIHelperTests
         TestEnv.WriteBundle(Application.streamingAssetsPath + "/AssetBundle/ui_res", "Assets/UI/icon.png", "");
         Resource.Instance.ReleaseAll();
         TestEnv.InitResources(TestEnv.Config(1, TestEnv.Row(0, "ui_res", ResType.Other, "Assets/UI/icon.png")));
-        LuaInterface.LuaState L = LuaManager.GetMainState() ?? LuaManager.CreateMainState();
+        LuaInterface.LuaState L = TestEnv.Lua();
         L.DoString("ui_seen = '' function c2l_OnUIStart(s) ui_seen = ui_seen .. 'start ' .. s .. ';' end function c2l_OnUIDestroy(s) ui_seen = ui_seen .. 'destroy ' .. s .. ';' end");
 
         UIStart ui = Add<UIStart>("Bag(Clone)");
