@@ -32,8 +32,8 @@ public class BuffShow {
             return;
         }
 
-        // SetParent keeps the current world position by default.
-        go.transform.SetParent(t);
+        // The local position is kept, so the effect sits at the hit point and follows it.
+        go.transform.SetParent(t, false);
     }
 
     public void Destroy()

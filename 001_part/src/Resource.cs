@@ -187,7 +187,7 @@ public class Resource : MonoBehaviour
             return true;
         }
 
-        string abName = m_ResConfig.GetABName(strResName);
+        string abName = GetABName(strResName);
         if (abName == null)
         {
             callback(null);
@@ -195,7 +195,7 @@ public class Resource : MonoBehaviour
         }
 
         // Find A/B Info in List
-        ResConfig config = m_ResConfig.GetConfig(abName);
+        ResConfig config = GetResConfig(abName);
         if (config == null)
         {
             callback(null);
@@ -296,7 +296,7 @@ public class Resource : MonoBehaviour
             {
                 data.m_bLoading = true;
 
-                string strPath = AssetBundlePath + "/" + data.m_strABName;                
+                string strPath = GetABPath(GetResConfig(data.m_strABName));                
                 AssetBundleCreateRequest loadreq = AssetBundle.LoadFromFileAsync(strPath);
                 yield return loadreq;
                 // On failure m_AB stays null and the flag is cleared, so a later request tries the

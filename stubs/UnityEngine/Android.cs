@@ -1,8 +1,11 @@
 // Stand-in for the Unity engine's Android device bridge (not the engine's code): AndroidJavaClass,
 // AndroidJavaObject, AndroidJNI, AndroidJNIHelper. There is no phone and no Java VM here: nothing
-// is called, each call is logged through Debug.Log and returns the default value. The SDK's replies
-// reach the game as on the device, by SendMessage to the SDKManager object.
+// is called, each call is logged through Debug.Log and returns the default value. The sign-in and
+// billing service are not rebuilt either: a sign-in call is answered not signed in and pay unpaid,
+// status 0 and nothing else, in the next frame, by SendMessage to the SDKManager object as on the
+// device.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -18,7 +21,35 @@ namespace UnityEngine
             m_args = args;
         }
 
-        public void CallStatic(string methodName, params object[] args) { Log("CallStatic", methodName, args); }
+        // The callback that each bridge's class (by its package's last part) is answered on, and the
+        // refusing reply in the form that callback reads.
+        static readonly Dictionary<string, string[]> s_dictReply = new Dictionary<string, string[]>
+        {
+            { "sdkchina.login", new[] { "loginCb", "0 0 0 notsignedin" } },
+            { "sdkchina.wxLogin", new[] { "loginCb", "0 0 0 notsignedin" } },
+            { "sdkchina.switchAccount", new[] { "switchAccountCb", "0 0 0 notsignedin" } },
+            { "sdkchina.pay", new[] { "payCb", "0 unpaid" } },
+            { "sdkforeign.login", new[] { "login_cb", "0 0 0 notsignedin" } },
+            { "sdkforeign.onSwitchAccount", new[] { "switch_account_cb", "0 0 0 notsignedin" } },
+        };
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+            Log("CallStatic", methodName, args);
+            string[] parts = m_strClass.Split('.');
+            string[] reply;
+            if (parts.Length > 1 && s_dictReply.TryGetValue(parts[parts.Length - 2] + "." + methodName, out reply))
+            {
+                Action<float> send = null;
+                send = delegate (float fDeltaTime)
+                {
+                    Engine.onFrame -= send;
+                    GameObject go = Engine.Roots().FirstOrDefault(o => o.name == "SDKManager");
+                    if (go != null) go.SendMessage(reply[0], reply[1]);
+                };
+                Engine.onFrame += send;
+            }
+        }
         public T CallStatic<T>(string methodName, params object[] args)
         {
             Log("CallStatic", methodName, args);

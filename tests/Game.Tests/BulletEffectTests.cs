@@ -110,15 +110,16 @@ public class BulletEffectTests
     [Fact]
     public void BuffEffectFollowsItsActorAndIsDestroyedOnRemoval()
     {
-        Actor actor = BattleEnv.MakeActor(TeamMgr.Instance.CreateTeam(), 0, 0);
+        Actor actor = BattleEnv.MakeActor(TeamMgr.Instance.CreateTeam(), 5, 5);
         Transform hit = BattleEnv.LastMade.transform.Find("hit");
         actor.SetHitPoint(0, "hit");
         actor.AddSustainBuffEffect(5, BattleEnv.Fx, 0);
         actor.AddSustainBuffEffect(5, BattleEnv.Fx, 0);
         Assert.Equal(1, hit.childCount);
+        BattleEnv.Near(new Vector3(5, 0, 5), hit.GetChild(0).position);     // on the hit point
 
-        actor.SetPos(3, 4);
-        BattleEnv.Near(new Vector3(3, 0, 4), hit.GetChild(0).position);
+        actor.SetPos(-2, 1);
+        BattleEnv.Near(new Vector3(-2, 0, 1), hit.GetChild(0).position);
         actor.RemoveSustainBuffEffect(5);
         BattleEnv.Run(1);
         Assert.Equal(0, hit.childCount);

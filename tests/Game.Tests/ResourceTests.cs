@@ -82,10 +82,12 @@ public class ResourceTests
     [Fact]
     public void Job2_PatchOverridesOnlyAtItsLimitVersion()
     {
-        string strMain = Config(3, Row(0, "res_pack", ResType.Other, "Assets/Res/res_pack.txt"));
+        string strMain = Config(3, Row(0, "res_pack", ResType.Other, "Assets/Res/res_pack.txt"),
+            Row(1, "res_only", ResType.Other, "Assets/Res/res_only.txt"));
         string strPatch = Config(7, Row(0, "res_pack", ResType.Other, "Assets/Res/res_pack.txt"),
             Row(1, "res_lua", ResType.Script, "Assets/Lua/res_main.lua"));
         TestEnv.WriteBundle(AB + "/res_pack", "Assets/Res/res_pack.txt", "main");
+        TestEnv.WriteBundle(AB + "/res_only", "Assets/Res/res_only.txt", "only main");
         TestEnv.WriteBundle(PatchDir + "/AssetBundle/res_pack", "Assets/Res/res_pack.txt", "patched");
         TestEnv.WriteBundle(PatchDir + "/Android/res_lua", "Assets/Lua/res_main.lua", "-- res patch");
         try
@@ -95,10 +97,14 @@ public class ResourceTests
             Assert.Equal("main", Resource.Instance.LoadText("Assets/Res/res_pack.txt"));
             Assert.Equal(3, Resource.Instance.GetVersion());
 
-            // ReleaseAll drops the cached main bundle, so the next load reopens it from the patch.
+            // ReleaseAll drops the cached main bundle, so the next load reopens it from the patch,
+            // the asynchronous one too, whose cached bundle the synchronous load then shares.
             WritePatch("7\t3\tres_pack\tres_lua", strPatch);
             InitResources(strMain);
             Resource.Instance.ReleaseAll();
+            Assert.Equal("patched", ((TextAsset)LoadAsync("Assets/Res/res_pack.txt")).text);
+            Assert.Equal("only main", ((TextAsset)LoadAsync("Assets/Res/res_only.txt")).text);
+            Assert.Equal("-- res patch", ((TextAsset)LoadAsync("Assets/Lua/res_main.lua")).text);
             Assert.Equal("patched", Resource.Instance.LoadText("Assets/Res/res_pack.txt"));
             Assert.Equal(7, Resource.Instance.GetVersion());
             Assert.Equal(3, Resource.Instance.GetMainVersion());

@@ -11,7 +11,9 @@ public class SDKManagerTests
     {
         SDKManager mgr = SDKManager.Instance;
         List<string> listLogin = new List<string>();
+        List<string> listPay = new List<string>();
         mgr.LoginSDKCB = delegate (string msg) { listLogin.Add(msg); };
+        mgr.PayCB = delegate (string msg) { listPay.Add(msg); };
 
         mgr.Init((int)ESDKTYPE.China_Android);
         SDKScript script = mgr.gameObject.GetComponent<SDKScript>();
@@ -42,8 +44,15 @@ public class SDKManagerTests
             Assert.Contains("CallStatic" + strCall, strLog);
         }
 
-        // The device replies by SendMessage to the SDKManager object; the script drops a reply
-        // without its four fields.
+        // The device answers in a later frame, by SendMessage to the SDKManager object: not
+        // signed in, unpaid.
+        Assert.Empty(listLogin);
+        TestEnv.Frames(1);
+        Assert.Contains(listLogin, m => m.StartsWith("0 ") && m.Split(' ').Length == 4);
+        Assert.True(Assert.Single(listPay).StartsWith("0 ") && listPay[0].Split(' ').Length == 2);
+
+        // The script drops a reply without its four fields.
+        listLogin.Clear();
         mgr.gameObject.SendMessage("loginCb", "1 uin token ok");
         Assert.Contains("1 uin token ok", listLogin);
         listLogin.Clear();
@@ -55,6 +64,9 @@ public class SDKManagerTests
         Assert.NotNull(foreign);
         TestEnv.Frames(1);
         Assert.Contains("CallStatic login(google)", Log(delegate { mgr.login("google"); }));
+        listLogin.Clear();
+        TestEnv.Frames(1);
+        Assert.StartsWith("0 ", Assert.Single(listLogin));
         foreign.login_cb("1 foreign ok");
         Assert.Contains("1 foreign ok", listLogin);
 
