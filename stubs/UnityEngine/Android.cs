@@ -23,14 +23,15 @@ namespace UnityEngine
 
         // The callback that each bridge's class (by its package's last part) is answered on, and the
         // refusing reply in the form that callback reads.
+        const string NotSignedIn = "0 0 0 notsignedin";
         static readonly Dictionary<string, string[]> s_dictReply = new Dictionary<string, string[]>
         {
-            { "sdkchina.login", new[] { "loginCb", "0 0 0 notsignedin" } },
-            { "sdkchina.wxLogin", new[] { "loginCb", "0 0 0 notsignedin" } },
-            { "sdkchina.switchAccount", new[] { "switchAccountCb", "0 0 0 notsignedin" } },
+            { "sdkchina.login", new[] { "loginCb", NotSignedIn } },
+            { "sdkchina.wxLogin", new[] { "loginCb", NotSignedIn } },
+            { "sdkchina.switchAccount", new[] { "switchAccountCb", NotSignedIn } },
             { "sdkchina.pay", new[] { "payCb", "0 unpaid" } },
-            { "sdkforeign.login", new[] { "login_cb", "0 0 0 notsignedin" } },
-            { "sdkforeign.onSwitchAccount", new[] { "switch_account_cb", "0 0 0 notsignedin" } },
+            { "sdkforeign.login", new[] { "login_cb", NotSignedIn } },
+            { "sdkforeign.onSwitchAccount", new[] { "switch_account_cb", NotSignedIn } },
         };
 
         public void CallStatic(string methodName, params object[] args)
