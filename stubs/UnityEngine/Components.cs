@@ -26,10 +26,11 @@ namespace UnityEngine
         public AnimationClip clip { get; internal set; }
     }
 
-    // The stand-in's states carry no clips: each lasts one second and does not loop. Time advances
-    // with the frames while the object is active; a cross-fade leaves the old state current until
-    // the fade is over. As in the engine, an animator that comes back after being inactive starts
-    // over from its default state, unless a state was asked for in the meantime.
+    // Each state plays one clip named after it ("Default" for the default state); each lasts one
+    // second and does not loop. Time advances with the frames while the object is active; a
+    // cross-fade leaves the old state current until the fade is over. As in the engine, an animator
+    // that comes back after being inactive starts over from its default state, unless a state was
+    // asked for in the meantime.
     public class Animator : Behaviour
     {
         const float STATE_LENGTH = 1.0f;
@@ -75,7 +76,10 @@ namespace UnityEngine
             return new AnimatorStateInfo(STATE_LENGTH, m_fTime / STATE_LENGTH);
         }
 
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
+        {
+            return new[] { new AnimatorClipInfo { clip = new AnimationClip { name = m_strState ?? "Default" } } };
+        }
 
         void Update()
         {

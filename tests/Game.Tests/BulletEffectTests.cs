@@ -70,6 +70,9 @@ public class BulletEffectTests
         Assert.NotSame(first, EffectMgr.Instance.CreateEffect(BattleEnv.Fx));  // still in its 1 s state
         BattleEnv.Run(11);
         Assert.Same(first, EffectMgr.Instance.CreateEffect(BattleEnv.Fx));
+        first.Play();                                                           // restarts its clip
+        Assert.True(first.IsPlaying());
+        Assert.NotSame(first, EffectMgr.Instance.CreateEffect(BattleEnv.Fx));
 
         Effect spark = EffectMgr.Instance.CreateEffect(BattleEnv.Spark);
         ParticleSystem ps = spark.GetObj().GetComponent<ParticleSystem>();

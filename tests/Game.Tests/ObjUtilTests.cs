@@ -77,6 +77,12 @@ public class ObjUtilTests
         Near(90, a.transform.eulerAngles.y);
         Near(new Vector3(1, 2, 3), a.transform.localPosition);      // parented keeping its local place
         Near(new Vector3(11, 2, 3), a.transform.position);
+
+        Animator anim = root.AddComponent<Animator>();
+        TestEnv.Frames(7);
+        Near(0.7, anim.GetCurrentAnimatorStateInfo(0).normalizedTime);
+        Call("ObjUtil.PlayAmin(...)", root);
+        Assert.Equal(0f, anim.GetCurrentAnimatorStateInfo(0).normalizedTime);  // the clip starts over
     }
 
     [Fact]
