@@ -436,8 +436,8 @@ public class Actor
     }
 
     /// <summary>
-    /// Clears the target and the arrival flag. A search timer of 0 makes the first frame search
-    /// immediately.
+    /// Clears the target, the skill flag and the arrival flag. A search timer of 0 makes the first
+    /// frame search immediately.
     /// </summary>
     public void DoAttack(float x, float y, bool bNear)
     {
@@ -445,6 +445,7 @@ public class Actor
         m_vAttackPos.x = x;
         m_vAttackPos.y = y;
 
+        m_bUseSkill = false;
         m_bAttackPosArrive = false;
         m_bNearAttack = bNear;
         m_fSearchTargetTimer = 0.0f;
@@ -503,12 +504,12 @@ public class Actor
         }
     }
 
-    public void DoIdle(float fTime = 0.01f)
+    public void DoIdle(float fTime = 0.8f)
     {
         ActorLog("DoIdle");
         SetState(ActorState.Idle);
         Play(AnimType.Idle);
-        m_fStateTimer = 0.8f;
+        m_fStateTimer = fTime;
     }
 
     /// <summary>

@@ -111,23 +111,23 @@ public class Actor2D : ActorBase
         {
             if (eDir == Dir.Up)
             {
-                m_animator.Play("attack_up");
+                m_animator.Play("attack_up", 0, 0.0f);
             }
             else if (eDir == Dir.Down)
             {
-                m_animator.Play("attack_down");
+                m_animator.Play("attack_down", 0, 0.0f);
             }
             else if (eDir == Dir.Right || eDir == Dir.Left)
             {
-                m_animator.Play("attack_left");                
+                m_animator.Play("attack_left", 0, 0.0f);                
             }
             else if (eDir == Dir.RightUp || eDir == Dir.LeftUp)
             {
-                m_animator.Play("attack_left_up");
+                m_animator.Play("attack_left_up", 0, 0.0f);
             }
             else if (eDir == Dir.RightDown || eDir == Dir.LeftDown)
             {
-                m_animator.Play("attack_left_down");
+                m_animator.Play("attack_left_down", 0, 0.0f);
             }        
         }
         else if (eType == AnimType.Skill)

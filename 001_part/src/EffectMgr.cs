@@ -68,12 +68,13 @@ public class EffectMgr : MonoBehaviour {
             }
 
             LinkedListNode<Effect> n = p.Next;
+            p.Value.Destroy();
             m_WaitDestroy.Remove(p);
             p = n;
         }
     }
 
-    // bReuse：是否可以复用，如果设置为false时，显示完成后不被释放
+    // bReuse：是否可以复用，如果设置为false时，显示完成后被销毁
     public Effect CreateEffect(string strPrefab, bool bReuse = true)
     {
         // An empty name gives null and creates nothing.
@@ -120,12 +121,11 @@ public class EffectMgr : MonoBehaviour {
         }
         m_Effects.Clear();
 
+        // The waiting ones go too, playing or looping.
         LinkedListNode<Effect> p = m_WaitDestroy.First;
         while (p != null)
         {
-            if (!p.Value.IsPlaying()) {
-                p.Value.Destroy();
-            }
+            p.Value.Destroy();
 
             p = p.Next;
         }

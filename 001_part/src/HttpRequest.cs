@@ -50,6 +50,7 @@ public class HttpRequest : MonoBehaviour
             // On failure the callback receives null and the error is kept for GetError.
             m_strError = www.error;
             call(null);
+            www.Dispose();
         }
     }
 
@@ -77,6 +78,7 @@ public class HttpRequest : MonoBehaviour
             Method.DebugLog("Http Request Error=" + www.error + ", url=" + strURL, "FF4020");
             m_strError = www.error;
             call(null, nValue);
+            www.Dispose();
         }
     }
  
@@ -100,6 +102,7 @@ public class HttpRequest : MonoBehaviour
             Method.DebugLog(string.Format("Http Request Error= {0}, url={1}", www.error, strURL), "FF4020");
             m_strError = www.error;
             call(null);
+            www.Dispose();
         }
     }
 

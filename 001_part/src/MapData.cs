@@ -183,6 +183,11 @@ public class MapData
     // 获得MN点格子的数据
     public int GetGridData(int M, int N)
     {
+        // A column outside the row is no cell of this row.
+        if (M < 0 || M >= MapSizeM)
+        {
+            return 0;
+        }
         int dataStart = N * MapSizeM + M;       
         int data = GetGridData(MapDataStart, dataStart, BitPower);
         return data;

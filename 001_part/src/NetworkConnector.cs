@@ -185,12 +185,13 @@ public class NetworkConnector : MonoBehaviour
 
     public string GetEventParamsToString(string strKey)
     {
-        if (null == m_EventParams)
+        if (null == m_EventParams || null == m_EventParams[strKey])
         {
             return null;
         }
 
-        // Only string, bool, int and float values are converted. Any other type returns null.
+        // Only string, bool, int and float values are converted. A missing key or any other type
+        // returns null.
         if(m_EventParams[strKey].GetType() == typeof(string))
         {
             return (string)m_EventParams[strKey];

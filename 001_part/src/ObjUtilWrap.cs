@@ -185,6 +185,22 @@ public class ObjUtilWrap
 			}
 			else if (num == 4 && TypeChecker.CheckTypes(L, 1, new Type[]
 			{
+				typeof(UnityEngine.RectTransform),
+				typeof(float),
+				typeof(float),
+				typeof(float)
+			}))
+			{
+				// A RectTransform is also a Component, so its form is tested before the Component one.
+				UnityEngine.RectTransform rectT2 = (UnityEngine.RectTransform)ToLua.ToObject(L, 1);
+				float x5 = (float)LuaDLL.lua_tonumber(L, 2);
+				float y5 = (float)LuaDLL.lua_tonumber(L, 3);
+				float z3 = (float)LuaDLL.lua_tonumber(L, 4);
+				ObjUtil.SetPos(rectT2, x5, y5, z3);
+				result = 0;
+			}
+			else if (num == 4 && TypeChecker.CheckTypes(L, 1, new Type[]
+			{
 				typeof(UnityEngine.Component),
 				typeof(float),
 				typeof(float),
@@ -213,21 +229,6 @@ public class ObjUtilWrap
 				float y4 = (float)LuaDLL.lua_tonumber(L, 3);
 				float z2 = (float)LuaDLL.lua_tonumber(L, 4);
 				ObjUtil.SetPos(gameObject2, x4, y4, z2);
-				result = 0;
-			}
-			else if (num == 4 && TypeChecker.CheckTypes(L, 1, new Type[]
-			{
-				typeof(UnityEngine.RectTransform),
-				typeof(float),
-				typeof(float),
-				typeof(float)
-			}))
-			{
-				UnityEngine.RectTransform rectT2 = (UnityEngine.RectTransform)ToLua.ToObject(L, 1);
-				float x5 = (float)LuaDLL.lua_tonumber(L, 2);
-				float y5 = (float)LuaDLL.lua_tonumber(L, 3);
-				float z3 = (float)LuaDLL.lua_tonumber(L, 4);
-				ObjUtil.SetPos(rectT2, x5, y5, z3);
 				result = 0;
 			}
 			else if (num == 5 && TypeChecker.CheckTypes(L, 1, new Type[]

@@ -276,13 +276,21 @@ public class Resource : MonoBehaviour
             yield return AsyncLoadAB(req.m_ABData);
         }
 
+        // A bundle that failed to open calls back with null.
+        if (req.m_ABData.m_AB == null)
+        {
+            req.m_callback(null);
+            yield break;
+        }
+
         AssetBundleRequest assetrequest = req.m_ABData.m_AB.LoadAssetAsync(req.m_strResName);
         yield return assetrequest;        
         req.m_callback(assetrequest.asset);
     }
 
     /// <summary>
-    /// m_bLoading keeps two coroutines from opening the same file at once.
+    /// m_bLoading keeps two coroutines from opening the same file at once: the second waits until
+    /// the first is done.
     /// </summary>
     IEnumerator AsyncLoadAB(ABCacheData data)
     {
@@ -290,7 +298,10 @@ public class Resource : MonoBehaviour
         {
             if (data.m_bLoading == true)
             {
-                yield return null;
+                while (data.m_bLoading)
+                {
+                    yield return null;
+                }
             }
             else
             {

@@ -168,5 +168,6 @@ public class SDKScript_ForeignAndroid : MonoBehaviour
                                        _methodPut,
                                        AndroidJNIHelper.CreateJNIArgArray(_args));
         }
+        agent.CallStatic(actionId, _hashMap);
     }
 }

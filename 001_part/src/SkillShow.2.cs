@@ -100,7 +100,8 @@ public class SkillShow
     void SendShow()
     {
             Actor pSender = GetSender();
-            if (pSender == null) return ;
+            // A caster that is gone ends the show.
+            if (pSender == null) { SetEnd(); return; }
 
             //目标不见了. 结束播放
             if (m_TargetList.Count == 0) {
@@ -150,7 +151,7 @@ public class SkillShow
     void BulletShow(int nTargetIndex = -1) 
     {
             Actor pSender = GetSender();
-            if (pSender == null) return;
+            if (pSender == null) { SetEnd(); return; }
 
             Vector3 vEnd;
             if (m_HitArea.strEffect.Length > 0) vEnd = m_vHitAreaPos;
@@ -239,12 +240,12 @@ public class SkillShow
             for (int i = 0; i<pTargetHit.m_HitList.Count; ++i) {
                     float fHit = pTargetHit.m_HitList[i].fHit;
                     int nTargetID = pTargetHit.m_HitList[i].nTargetID;
-                    // A near-zero amount or a missing team returns, so the later entries in this
-                    // target's hit list are not applied.
-                    if (Mathf.Abs(fHit) < 0.0001f) return;
+                    // A near-zero amount or a missing team is skipped, and the later entries in
+                    // this target's hit list are still applied.
+                    if (Mathf.Abs(fHit) < 0.0001f) continue;
 
                     Team pTarget = TeamMgr.Instance.GetTeam(nTargetID);
-                    if (pTarget == null) return;
+                    if (pTarget == null) continue;
                     pTarget.HPChanged(fHit);
             }
     }

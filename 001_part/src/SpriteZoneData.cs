@@ -20,8 +20,6 @@ using UnityEngine;
 
 		public static string GetFileName (int nZoonX, int nZoonY)
 		{
-            nZoonX = 0;
-            nZoonY = 0;
 			string strName = string.Format ("{0}/{1}_{2}.asset", MapDataConfig.MapBrunshDataRootPath, nZoonX, nZoonY);
 
 			return strName;

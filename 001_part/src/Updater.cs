@@ -245,6 +245,7 @@ public class PatchUpdater :MonoBehaviour {
     string[] arrPath = ab.GetAllAssetNames();
     TextAsset ta = ab.LoadAsset(arrPath[0]) as TextAsset; // 这里只有一个资源 直接选取
     if(null == ta) {
+      ab.Unload(true);
       StateCallBackFinish(StateRet.DataError);
       return;
     }
@@ -291,6 +292,7 @@ public class PatchUpdater :MonoBehaviour {
     this.m_fTotalSize = 0f;
 
     this.m_Need.Clear();
+    this.m_Finsih.Clear();
 
     for(int i = 0; i < this.m_listPatch.Count; i++) {
       this.m_Need.AddLast(i);
@@ -300,6 +302,12 @@ public class PatchUpdater :MonoBehaviour {
     for(int i = 0; i < this.m_nSyncNum; i++) {
       NextDownload();
     }
+
+    // Nothing to fetch (no patches, or all already in the temp folder): done at once.
+    if(this.m_Need.Count == 0 && this.m_Downloading.Count == 0) {
+      DownloadCallback(this.m_fTotalSize,this.m_fTotalSize);
+      StateCallBackFinish(StateRet.OK);
+    }
   }
 
   private void NextDownload() {
@@ -308,11 +316,12 @@ public class PatchUpdater :MonoBehaviour {
       this.m_Need.RemoveFirst();
       ResConfig res = this.m_listPatch[nIndex];
       if(CheckPatchTempFile(res)) {
+        this.m_TempRes[GetResTempPath(res.m_eResType) + res.m_strABName] = GetResPatchPath(res.m_eResType) + res.m_strABName;
         this.m_Finsih.AddLast(nIndex);
       } else {
         string strURL = GetResURL(res.m_eResType,res.m_strABName);
         WWW www = HttpRequest.Instance.WWWGet(strURL,_DownloadPatch,nIndex);
-        this.m_Downloading.Add(nIndex,www);
+        this.m_Downloading[nIndex] = www;
         break;
       }
     }
@@ -437,7 +446,7 @@ public class PatchUpdater :MonoBehaviour {
     System.IO.File.WriteAllBytes(filepath,bytes);
 
     // 保存到补丁目录
-    this.m_TempRes.Add(filepath,strPatchFilepath);
+    this.m_TempRes[filepath] = strPatchFilepath;
 
     return true;
   }

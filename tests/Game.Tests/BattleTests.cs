@@ -28,6 +28,7 @@ static class BattleEnv
     public const string Arrow = "Assets/Battle/battle_arrow.prefab";
     public const string Ball = "Assets/Battle/battle_ball.prefab";
     public const string Bolt = "Assets/Battle/battle_bolt.prefab";
+    public const string Sprite = "Assets/Battle/battle_sprite.prefab";  // an Actor2D body: its child "role"
 
     // Writes the resource config and the prefab bundle, forgets earlier actors, and makes sure the
     // game's GameMgr exists, so each frame pumps ActorMgr and SkillShowMgr exactly once.
@@ -39,8 +40,9 @@ static class BattleEnv
             Hero, "{\"components\":[\"Animator\",\"Anim\",\"BattleProbe\"],\"children\":[{\"name\":\"hit\"}]}",
             Fx, "{\"components\":[\"Animator\",\"BattleProbe\"]}",
             Spark, "{\"components\":[\"ParticleSystem\",\"BattleProbe\"]}",
-            Arrow, strPlain, Ball, strPlain, Bolt, strPlain);
-        TestEnv.InitResources(TestEnv.Config(1, TestEnv.Row(0, "battle_units", ResType.Other, string.Join("|", Hero, Fx, Spark, Arrow, Ball, Bolt))));
+            Arrow, strPlain, Ball, strPlain, Bolt, strPlain,
+            Sprite, "{\"components\":[\"BattleProbe\"],\"children\":[{\"name\":\"role\",\"components\":[\"Animator\",\"SpriteRenderer\"]}]}");
+        TestEnv.InitResources(TestEnv.Config(1, TestEnv.Row(0, "battle_units", ResType.Other, string.Join("|", Hero, Fx, Spark, Arrow, Ball, Bolt, Sprite))));
         ActorMgr.Instance.Release();
         Assert.NotNull(GameMgr.Instance);
     }
@@ -125,6 +127,14 @@ public class BattleTests
         BattleEnv.Run(25);                                  // one hit per 1 s swing
         Assert.Equal(3, first.GetBeHitCount());
         Assert.Equal(0, second.GetBeHitCount() + corpse.GetBeHitCount());
+
+        // A sprite body starts its attack clip over on each forced swing.
+        Actor2D body = new Actor2D(BattleEnv.Sprite, "role");
+        Animator anim = BattleEnv.LastMade.transform.Find("role").GetComponent<Animator>();
+        body.Play(AnimType.NearAttack);
+        BattleEnv.Run(5);
+        body.Play(AnimType.NearAttack, true);
+        Assert.Equal(0f, anim.GetCurrentAnimatorStateInfo(0).normalizedTime);
     }
 
     [Fact]
@@ -186,13 +196,15 @@ public class BattleTests
         Actor actor = BattleEnv.MakeActor(TeamMgr.Instance.CreateTeam(), 0, 0);
         GameObject go = BattleEnv.LastMade;
         actor.AddAction(new Action_Cheer(0.3f));
+        actor.AddAction(new Action_Idle(0.3f));
         actor.AddAction(new Action_MoveTo(new Vector2(1, 0)));
         actor.AddAction(new Action_Dead());
 
         List<ActorState> l = new List<ActorState>();
         BattleEnv.RunUntil(() => { l.Add(actor.GetActorState()); return !go.activeSelf; }, 60);
-        Assert.Equal(new[] { ActorState.Idle, ActorState.Cheer, ActorState.Move, ActorState.Dead },
+        Assert.Equal(new[] { ActorState.Idle, ActorState.Cheer, ActorState.Idle, ActorState.Move, ActorState.Dead },
             l.Where((s, i) => i == 0 || s != l[i - 1]));
+        Assert.InRange(l.IndexOf(ActorState.Move) - l.LastIndexOf(ActorState.Cheer) - 1, 3, 4);   // the queued idle's own 0.3 s
         Assert.InRange(l.Count(s => s == ActorState.Dead), 15, 17);    // hidden after the 1.5 s fade-out
         BattleEnv.Near(new Vector3(1, 0, 0), actor.Get3DPos());
 
@@ -245,6 +257,13 @@ public class BattleTests
         BattleEnv.Run(9);
         Assert.Equal(ActorState.AttackToPos, actor.GetActorState());
         Assert.Equal(fY, actor.GetPos().y);
+        BattleEnv.RunUntil(() => actor.GetPos().y < fY, 3);
+
+        // A cast cut short by another order does not hold up the next attack order.
+        actor.DoSkill();
+        actor.DoCheer();
+        actor.DoAttack(0, -5, true);
+        fY = actor.GetPos().y;
         BattleEnv.RunUntil(() => actor.GetPos().y < fY, 3);
     }
 

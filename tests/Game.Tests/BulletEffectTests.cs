@@ -103,11 +103,18 @@ public class BulletEffectTests
     {
         GameObject go;
         System.WeakReference weak = LooseEffect(out go);
+        Effect kept = EffectMgr.Instance.CreateEffect(BattleEnv.Fx, false);
         BattleEnv.Run(5);
         Assert.False(Collected(weak));
         BattleEnv.RunUntil(() => Collected(weak), 40);
         BattleEnv.Run(1);
         Assert.True(go == null);        // the dropped effect's finalizer destroyed its object
+        Assert.Null(kept.GetObj());     // the sweep destroys a finished one that is still held
+
+        // Release destroys the waiting ones, a looping one too.
+        Effect loop = EffectMgr.Instance.CreateEffect(BattleEnv.Spark, false);
+        EffectMgr.Instance.Release();
+        Assert.Null(loop.GetObj());
     }
 
     [Fact]

@@ -29,9 +29,9 @@ public class MapDataTests
         TestEnv.WriteBundle(Application.streamingAssetsPath + "/AssetBundle/map_data",
             "Assets/Map/map01.bytes", MapBytes(),
             "Assets/Map/sprite.map.asset", "{\"type\":\"SpriteMapData\",\"origin\":{\"x\":0,\"y\":512},\"zoneRow\":2,\"zoneColumn\":3,\"zoneWidth\":256,\"zoneHeight\":256,\"brushes\":[{\"spriteName\":\"grass\",\"sortingLayerIndex\":1}]}",
-            "Assets/Map/0_0.asset", "{\"type\":\"SpriteZoneData\",\"cells\":[{\"position\":{\"x\":3,\"y\":4},\"angle\":90,\"scale\":2,\"spriteId\":5,\"sortingOrder\":6}]}");
+            "Assets/Map/3_4.asset", "{\"type\":\"SpriteZoneData\",\"cells\":[{\"position\":{\"x\":3,\"y\":4},\"angle\":90,\"scale\":2,\"spriteId\":5,\"sortingOrder\":6}]}");
         Resource.Instance.ReleaseAll();
-        TestEnv.InitResources(TestEnv.Config(1, TestEnv.Row(0, "map_data", ResType.Other, "Assets/Map/map01.bytes|Assets/Map/sprite.map.asset|Assets/Map/0_0.asset")));
+        TestEnv.InitResources(TestEnv.Config(1, TestEnv.Row(0, "map_data", ResType.Other, "Assets/Map/map01.bytes|Assets/Map/sprite.map.asset|Assets/Map/3_4.asset")));
         MapDataConfig.MapBrunshDataRootPath = "Assets/Map";
     }
 

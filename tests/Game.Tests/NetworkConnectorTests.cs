@@ -60,6 +60,7 @@ public class NetworkConnectorTests : IDisposable
         m_Net.Connect("127.0.0.1", m_Server.Port, "zone");
         PumpUntil(SFSEvent.CONNECTION);
         Assert.Equal("True", m_Net.GetEventParamsToString("success"));
+        Assert.Null(m_Net.GetEventParamsToString("user"));
 
         m_Net.SendLogin("hero", "pw", "zone", new ByteArray(new byte[] { 1, 2, 3 }));
         PumpUntil(SFSEvent.LOGIN);

@@ -157,6 +157,8 @@ public class ObjUtilTests
             RectTransform node = new GameObject("objutil_hp").AddComponent<RectTransform>();
             ObjUtil.SetPos(node, new Vector3(10, 20, 3), 0.5f);
             Assert.Equal(new Vector2(320, 180), node.anchoredPosition);
+            Call("ObjUtil.SetPos(..., 10, 20, 3)", node);                // from Lua, at a scale of 1
+            Assert.Equal(new Vector2(640, 360), node.anchoredPosition);
         }
         finally
         {

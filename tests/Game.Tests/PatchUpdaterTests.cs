@@ -150,6 +150,15 @@ public class PatchUpdaterTests : IDisposable
         Assert.True(File.Exists(strTemp));
         Assert.Equal("c2\t" + new FileInfo(strTemp).Length, File.ReadAllText(strTemp + "_info.txt"));
 
+        // A new session finds both bundles in the temp folder: nothing is fetched, and they are saved.
+        int nRequests = m_Requests.Count;
+        Assert.Equal(StateRet.OK, Run(PatchUpdaterState.CheckVersion));
+        Assert.Equal(StateRet.OK, Run(PatchUpdaterState.GetPatchList));
+        Assert.Equal(StateRet.OK, Run(PatchUpdaterState.DownloadPatch));
+        Assert.Equal(nRequests + 2, m_Requests.Count);
+        PatchUpdater.Instance.RestartState();
+        Assert.Equal(2, PatchUpdater.Instance.GetFinishCount());              // a restart counts them once
+
         Assert.Equal(StateRet.OK, Run(PatchUpdaterState.SavePatchFile));
         Assert.False(Directory.Exists(PatchUpdater.DownloadTempPath));
         Assert.True(File.Exists(PatchDir + "/PatchConfig"));

@@ -72,8 +72,10 @@ public class ResourceTests
         TestEnv.WriteBundle(AB + "/res_async", "Assets/Res/res_async.txt", "async");
         InitClean(Config(3,
             Row(0, "res_adep", ResType.Other, "Assets/Res/res_adep.txt"),
-            Row(1, "res_async", ResType.Other, "Assets/Res/res_async.txt", "res_adep")));
+            Row(1, "res_async", ResType.Other, "Assets/Res/res_async.txt", "res_adep"),
+            Row(2, "res_nofile", ResType.Other, "Assets/Res/res_nofile.txt")));
 
+        Assert.Null(LoadAsync("Assets/Res/res_nofile.txt"));            // a bundle that fails to open
         Assert.Equal("async", ((TextAsset)LoadAsync("Assets/Res/res_async.txt")).text);
         File.Delete(AB + "/res_adep");
         Assert.Equal("adep", Resource.Instance.LoadText("Assets/Res/res_adep.txt"));

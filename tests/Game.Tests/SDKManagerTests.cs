@@ -69,6 +69,10 @@ public class SDKManagerTests
         Assert.StartsWith("0 ", Assert.Single(listLogin));
         foreign.login_cb("1 foreign ok");
         Assert.Contains("1 foreign ok", listLogin);
+        Assert.Contains("CallStatic open_page(java.util.HashMap(1))", Log(delegate
+        {
+            SDKScript_ForeignAndroid.agent_call_static("open_page", new Dictionary<string, object> { { "url", "u" } });
+        }));
 
         mgr.Init((int)ESDKTYPE.None);
         Assert.DoesNotContain("CallStatic", Log(delegate { mgr.login("google"); mgr.logout(); }));

@@ -53,6 +53,7 @@ public class SkillShowTests
         show.AddTarget(near.GetID());
         show.AddHit(near.GetID(), -30);
         show.AddTarget(far.GetID());
+        show.AddHit(far.GetID(), 0);                // skipped, the rest still apply
         show.AddHit(far.GetID(), -20);
         show.AddHit(near.GetID(), -5);
         int nMark = BattleProbe.s_lMade.Count;
@@ -124,5 +125,12 @@ public class SkillShowTests
         Assert.True(show.IsEnd());
         BattleEnv.Run(1);
         Assert.Null(SkillShowMgr.Instance.GetSkillShowByID(903));
+
+        // A show whose caster's team is gone ends too.
+        SkillShow lost = SkillShowMgr.Instance.CreateSkillShow(-1, 904);
+        lost.SetHitArea("", "", 0, 0);
+        lost.Run();
+        BattleEnv.Run(2);
+        Assert.Null(SkillShowMgr.Instance.GetSkillShowByID(904));
     }
 }
