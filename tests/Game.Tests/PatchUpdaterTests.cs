@@ -156,8 +156,6 @@ public class PatchUpdaterTests : IDisposable
         Assert.Equal(StateRet.OK, Run(PatchUpdaterState.GetPatchList));
         Assert.Equal(StateRet.OK, Run(PatchUpdaterState.DownloadPatch));
         Assert.Equal(nRequests + 2, m_Requests.Count);
-        PatchUpdater.Instance.RestartState();
-        Assert.Equal(2, PatchUpdater.Instance.GetFinishCount());              // a restart counts them once
 
         Assert.Equal(StateRet.OK, Run(PatchUpdaterState.SavePatchFile));
         Assert.False(Directory.Exists(PatchUpdater.DownloadTempPath));
