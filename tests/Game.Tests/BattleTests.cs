@@ -1,4 +1,4 @@
-// Job 5: battle units and teams, on stand-in prefabs, with frames run by the engine stand-in and
+// Battle units and teams, on stand-in prefabs, with frames run by the engine stand-in and
 // the managers pumped by the game's own GameMgr.
 using System.Collections.Generic;
 using System.Linq;

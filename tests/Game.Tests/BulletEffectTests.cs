@@ -1,4 +1,4 @@
-// Job 6: bullets, effects and buff effects, on the stand-in prefabs of BattleTests.cs, with frames
+// Bullets, effects and buff effects, on the stand-in prefabs of BattleTests.cs, with frames
 // run by the engine stand-in (BulletMgr and EffectMgr update as components).
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 1: the host adds GameStart to a GameObject and runs frames.
+// The host adds GameStart to a GameObject and runs frames.
 public class GameStartTests
 {
     static string StartGame(string strScript, int nFrames)

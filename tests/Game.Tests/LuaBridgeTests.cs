@@ -4,7 +4,7 @@ using System.Reflection;
 using LuaInterface;
 using Xunit;
 
-// Job 12: Lua calls Method, the reflection wrappers and the enum table in the main state.
+// Lua calls Method, the reflection wrappers and the enum table in the main state.
 public class LuaBridgeTests
 {
     public class Target

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Job 8: map data read from bundles.
+// Map data read from bundles.
 public class MapDataTests
 {
     // A 5x5 grid at 2 bits a cell: value 1 at (2,1), (3,1), (2,2), (3,2), (3,3), the rest 0; then

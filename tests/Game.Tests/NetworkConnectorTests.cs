@@ -1,4 +1,4 @@
-// Job 10: NetworkConnector against the stand-in game server on loopback, events pumped by NetUpdate.
+// NetworkConnector against the stand-in game server on loopback, events pumped by NetUpdate.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-// Job 13: ObjUtil from Lua in the main state, as the game's scripts call it, on real objects.
+// ObjUtil from Lua in the main state, as the game's scripts call it, on real objects.
 using System;
 using LuaInterface;
 using UnityEngine;

@@ -11,7 +11,7 @@ using Xunit;
 using static ResourceTests;
 using static TestEnv;
 
-// Job 3: hot-update patching through PatchUpdater against an HTTP server on loopback that each
+// Hot-update patching through PatchUpdater against an HTTP server on loopback that each
 // test starts (files served from a temp folder; prefix pu_).
 public class PatchUpdaterTests : IDisposable
 {
@@ -132,7 +132,7 @@ public class PatchUpdaterTests : IDisposable
     }
 
     [Fact]
-    public void Job3_ChecksDownloadsAndSavesAPatchThatResourceThenUses()
+    public void ChecksDownloadsAndSavesAPatchThatResourceThenUses()
     {
         long nTotal = ServePatch();
 

@@ -5,7 +5,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 using static TestEnv;
 
-// Job 2: asset-bundle resources through Resource, on stand-in bundles written here (prefix res_).
+// Asset-bundle resources through Resource, on stand-in bundles written here (prefix res_).
 public class ResourceTests
 {
     internal static string AB { get { return Application.streamingAssetsPath + "/AssetBundle"; } }
@@ -41,7 +41,7 @@ public class ResourceTests
     }
 
     [Fact]
-    public void Job2_LoadsAssetsWithTheirDependencies()
+    public void LoadsAssetsWithTheirDependencies()
     {
         TestEnv.WriteBundle(AB + "/res_common", "Assets/Res/res_common.txt", "common", "Assets/Res/res_icon.png", "");
         TestEnv.WriteBundle(AB + "/res_units", "Assets/Res/res_info.txt", "info",
@@ -66,7 +66,7 @@ public class ResourceTests
     }
 
     [Fact]
-    public void Job2_AsyncLoadCallsBackAfterFramesWithItsDependencyLoaded()
+    public void AsyncLoadCallsBackAfterFramesWithItsDependencyLoaded()
     {
         TestEnv.WriteBundle(AB + "/res_adep", "Assets/Res/res_adep.txt", "adep");
         TestEnv.WriteBundle(AB + "/res_async", "Assets/Res/res_async.txt", "async");
@@ -82,7 +82,7 @@ public class ResourceTests
     }
 
     [Fact]
-    public void Job2_PatchOverridesOnlyAtItsLimitVersion()
+    public void PatchOverridesOnlyAtItsLimitVersion()
     {
         string strMain = Config(3, Row(0, "res_pack", ResType.Other, "Assets/Res/res_pack.txt"),
             Row(1, "res_only", ResType.Other, "Assets/Res/res_only.txt"));

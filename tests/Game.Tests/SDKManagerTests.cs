@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static TestEnv;
 
-// Job 11: the platform SDK bridge, on the device stand-in that logs each call.
+// The platform SDK bridge, on the device stand-in that logs each call.
 public class SDKManagerTests
 {
     [Fact]

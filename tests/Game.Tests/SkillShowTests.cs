@@ -1,4 +1,4 @@
-// Job 7: skill presentation, on the stand-in prefabs of BattleTests.cs, with SkillShowMgr pumped by
+// Skill presentation, on the stand-in prefabs of BattleTests.cs, with SkillShowMgr pumped by
 // the game's own GameMgr each frame.
 using System.Collections.Generic;
 using LuaInterface;

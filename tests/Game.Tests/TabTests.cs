@@ -4,11 +4,11 @@ using UnityEngine;
 using Xunit;
 using static TestEnv;
 
-// Job 4: tab tables and the pack-time configs (ResPackageConfig, PatchConfig) in and out as text.
+// Tab tables and the pack-time configs (ResPackageConfig, PatchConfig) in and out as text.
 public class TabTests
 {
     [Fact]
-    public void Job4_TabReadsCommentsSpecialLineTypesNamesAndRows()
+    public void TabReadsCommentsSpecialLineTypesNamesAndRows()
     {
         Tab t = new Tab();
         t.Read("# comment\n\t# comment too\n-12\r\nint\tstring\tfloat\r\nid\tName\tRate\n\n1\tapple\t0.5\n2\tpear\n3\tfig\t1.5\textra\n");
@@ -33,7 +33,7 @@ public class TabTests
     }
 
     [Fact]
-    public void Job4_ResPackageConfigWritesReadsBackAndCompares()
+    public void ResPackageConfigWritesReadsBackAndCompares()
     {
         ResPackageConfig old = new ResPackageConfig();
         old.ReadText(Config(6, Row(0, "tab_a", ResType.Other, "Assets/T/a.txt|Assets/T/b.txt", "tab_b|tab_c", "c1", 10),
@@ -67,7 +67,7 @@ public class TabTests
     }
 
     [Fact]
-    public void Job4_PatchConfigWritesUnderDataPathAndReadsBack()
+    public void PatchConfigWritesUnderDataPathAndReadsBack()
     {
         Directory.CreateDirectory(Application.dataPath + "/Resource");
         PatchConfig p = new PatchConfig();

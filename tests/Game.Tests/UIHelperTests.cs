@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 9: UI helpers.
+// UI helpers.
 public class UIHelperTests
 {
     static T Add<T>(string strName, Transform parent = null) where T : Component
