@@ -48,13 +48,13 @@ public class BuffShowMgr : MonoBehaviour {
         m_Sustain.Add(nTeamID, effect);
     }
 
-    public void RemoveSustainBuff(int nType)
+    public void RemoveSustainBuff(int nTeamID)
     {
         Effect effect;
-        if (m_Sustain.TryGetValue(nType, out effect))
+        if (m_Sustain.TryGetValue(nTeamID, out effect))
         {
             effect.Destroy();
-            m_Sustain.Remove(nType);
+            m_Sustain.Remove(nTeamID);
         }
     }
 }

@@ -200,8 +200,8 @@ public class MethodWrap
 			float y2 = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 4);
 			// This must be a real boolean. A nil or a number raises an error instead of being
 			// treated as false.
-			bool clockwise = LuaInterface.LuaDLL.luaL_checkboolean(L, 5);
-			float o = Method.GetAngleByTwoPoint(x1, y1, x2, y2, clockwise);
+			bool b3D = LuaInterface.LuaDLL.luaL_checkboolean(L, 5);
+			float o = Method.GetAngleByTwoPoint(x1, y1, x2, y2, b3D);
 			LuaInterface.LuaDLL.lua_pushnumber(L, o);
 			return 1;
 		}
@@ -294,8 +294,8 @@ public class MethodWrap
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
 			string str = LuaInterface.ToLua.CheckString(L, 1);
-			string type = LuaInterface.ToLua.CheckString(L, 2);
-			Method.DebugLog(str, type);
+			string color = LuaInterface.ToLua.CheckString(L, 2);
+			Method.DebugLog(str, color);
 			// Nothing is returned to the script, so a Lua caller gets nil.
 			return 0;
 		}

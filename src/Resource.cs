@@ -547,13 +547,13 @@ public class Resource : MonoBehaviour
         string strRet;
         if (IsABMode())
         {
-            TextAsset textHero = Load<TextAsset>(strResName);
-            if (textHero == null)
+            TextAsset textAsset = Load<TextAsset>(strResName);
+            if (textAsset == null)
             {
                 return null;
             }
 
-            strRet = textHero.text;
+            strRet = textAsset.text;
         }
         else
         {

@@ -46,8 +46,8 @@ public class UIEvent {
 
         if (obj.GetType() == typeof(Toggle))
         {
-            Toggle but = (Toggle)obj;
-            but.onValueChanged.RemoveAllListeners();
+            Toggle toggle = (Toggle)obj;
+            toggle.onValueChanged.RemoveAllListeners();
         }
     }
 
@@ -60,8 +60,8 @@ public class UIEvent {
 
         if (obj.GetType() == typeof(Toggle))
         {
-            Toggle but = (Toggle)obj;
-            but.onValueChanged.AddListener(call);
+            Toggle toggle = (Toggle)obj;
+            toggle.onValueChanged.AddListener(call);
         }
     }
 
@@ -74,8 +74,8 @@ public class UIEvent {
 
         if (obj.GetType() == typeof(Slider))
         {
-            Slider but = (Slider)obj;
-            but.onValueChanged.AddListener(call);
+            Slider slider = (Slider)obj;
+            slider.onValueChanged.AddListener(call);
         }   
     }
 
@@ -88,8 +88,8 @@ public class UIEvent {
 
         if (obj.GetType() == typeof(Scrollbar))
         {
-            Scrollbar but = (Scrollbar)obj;
-            but.onValueChanged.AddListener(call);
+            Scrollbar scrollbar = (Scrollbar)obj;
+            scrollbar.onValueChanged.AddListener(call);
         }
     }
 
@@ -102,8 +102,8 @@ public class UIEvent {
 
         if (obj.GetType() == typeof(ScrollRect))
         {
-            ScrollRect but = (ScrollRect)obj;
-            but.onValueChanged.AddListener(call);
+            ScrollRect scrollRect = (ScrollRect)obj;
+            scrollRect.onValueChanged.AddListener(call);
         }
     }
 
@@ -116,8 +116,8 @@ public class UIEvent {
 
         if (obj.GetType() == typeof(Dropdown))
         {
-            Dropdown but = (Dropdown)obj;
-            but.onValueChanged.AddListener(call);
+            Dropdown dropdown = (Dropdown)obj;
+            dropdown.onValueChanged.AddListener(call);
         }
     }
 
@@ -130,8 +130,8 @@ public class UIEvent {
 
         if (obj.GetType() == typeof(InputField))
         {
-            InputField but = (InputField)obj;
-            but.onValueChanged.AddListener(call);
+            InputField inputField = (InputField)obj;
+            inputField.onValueChanged.AddListener(call);
         }
     }
 
@@ -147,8 +147,8 @@ public class UIEvent {
 
         if (obj.GetType() == typeof(InputField))
         {
-            InputField but = (InputField)obj;
-            but.onEndEdit.AddListener(call);
+            InputField inputField = (InputField)obj;
+            inputField.onEndEdit.AddListener(call);
         }
     }
 
