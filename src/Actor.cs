@@ -711,8 +711,8 @@ public class Actor
     }
 
     /// <summary>
-    /// Spawns from hit point 1. The bullet keeps only the shooter's ID and reports hits through the
-    /// static BulletHitTarget.
+    /// Spawns from the Middle hit point. The bullet keeps only the shooter's ID and reports hits
+    /// through the static BulletHitTarget.
     /// </summary>
     void CreateBullet(Vector3 vTargetPos)
     {
@@ -723,7 +723,7 @@ public class Actor
         if (bullet == null)
             return;
 
-        Vector3 vHitPointPos = GetHitPointPos(1);
+        Vector3 vHitPointPos = GetHitPointPos((int)ActorHitPoint.Middle);
 
         bullet.SetBulletType((BulletType)m_nBulletType);
         bullet.SetHitEvent(BulletHitTarget, GetID(), -1);

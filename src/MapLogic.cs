@@ -107,7 +107,7 @@ public class MapLogic
         // With 0 matches a side takes Edge0IDs. With 1 match it takes the Edge1IDs column of the
         // match, except the diagonal on up and left, which stays 0. With 2 matches it takes the
         // Edge2IDs column of the one neighbour that differs. With 3 matches it stays 0.
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)(EdgeDir.Num); i++)
         {
             if (edgeFlags[i] == 0)
             {

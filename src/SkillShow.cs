@@ -108,7 +108,7 @@ public class SkillShow
                     // With no targets the caster still animates and the launch effect plays, then
                     // the show ends with nothing queued.
                     pSender.DoSkill();
-                    CreateEffect(m_Send.strEffect, pSender.GetHitPointPos(1));
+                    CreateEffect(m_Send.strEffect, pSender.GetHitPointPos((int)ActorHitPoint.Middle));
                     SetEnd();
                     return;
             }
@@ -118,7 +118,7 @@ public class SkillShow
                     pSender.DoSkill(vTarget.x, vTarget.z);
             }
 
-            CreateEffect(m_Send.strEffect, pSender.GetHitPointPos(1));
+            CreateEffect(m_Send.strEffect, pSender.GetHitPointPos((int)ActorHitPoint.Middle));
 
             //逻辑表现分支, 结构设计得不太好
             if (m_Bullet.strEffect.Length > 0) {
@@ -161,7 +161,7 @@ public class SkillShow
                     vEnd = GetTeamHeroHitPos(nTargetID);
             }
 
-            Vector3 vBegin = pSender.GetHitPointPos(1);
+            Vector3 vBegin = pSender.GetHitPointPos((int)ActorHitPoint.Middle);
 
             Bullet pBullet = BulletMgr.Instance.CreateBullet(m_Bullet.strEffect);
             pBullet.SetBulletType((BulletType)m_Bullet.nType);
@@ -388,7 +388,7 @@ public class SkillShow
             Actor pHero = ActorMgr.Instance.GetActor(nHeroID);
             if (pHero == null) return Vector3.zero;
 
-            return pHero.GetHitPointPos(1);
+            return pHero.GetHitPointPos((int)ActorHitPoint.Middle);
     }
 }
 
