@@ -663,8 +663,7 @@ public class Actor
             return;
 
         ActorAction ac = m_ListAction[0];
-        ActionType eType = ac.Type();
-        switch (eType)
+        switch (ac.Type())
         {
             case ActionType.Idle:
                 {

@@ -27,8 +27,7 @@ public class Actor2D : ActorBase
         GameObject go = Resource.Instance.LoadProfab(strPrefab);
         m_actorbase = GameObject.Instantiate<GameObject>(go);
         m_actorbase.transform.position = new Vector3(0.0f, 0.0f);
-        Transform tran = m_actorbase.transform.FindChild(strRoleName);
-        m_actor = tran.gameObject;
+        m_actor = m_actorbase.transform.FindChild(strRoleName).gameObject;
         m_animator = m_actor.GetComponent<Animator>();
 
         m_spriteRenderer = m_actor.GetComponent<SpriteRenderer>();
@@ -258,8 +257,7 @@ public class Actor2D : ActorBase
     void UpdateOrder()
     {
         float y = Get3DPos().y + 10.0f;
-        int nOrder = (int)(y * -100.0f);
-        m_spriteRenderer.sortingOrder = nOrder;
+        m_spriteRenderer.sortingOrder = (int)(y * -100.0f);
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ public class Actor3D : ActorBase {
     public Actor3D(string strPrefab)
     {
         GameObject prefab = Resource.Instance.LoadProfab(strPrefab);
-        m_actor = GameObject.Instantiate(prefab) as GameObject;
+        m_actor = GameObject.Instantiate(prefab);
         m_actor.transform.position = Vector3.zero;
         m_animator = m_actor.GetComponent<Animator>();
         m_NavMeshAgent = m_actor.GetComponent<UnityEngine.AI.NavMeshAgent>();

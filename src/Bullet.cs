@@ -199,8 +199,7 @@ public class Bullet {
             return false;
         }
 
-        Vector3 newPos = Vector3.MoveTowards(go.transform.position, m_vTargetPos, fTemp);
-        go.transform.position = newPos;
+        go.transform.position = Vector3.MoveTowards(go.transform.position, m_vTargetPos, fTemp);
         return true;
     }
 

@@ -23,7 +23,7 @@ public class Effect {
             return;
         }
 
-        m_obj = GameObject.Instantiate(prefab) as GameObject;
+        m_obj = GameObject.Instantiate(prefab);
 
         // An Animator takes precedence; a particle system is only looked for when there is none.
         m_animator = m_obj.GetComponent<Animator>();

@@ -33,7 +33,6 @@ public class Gradient:BaseMeshEffect {//修改顶点颜色,全屏灰度用到的
     if(count > 0) {
       for(int i = 0; i < count / 6; i++) {
         UIVertex uiVertex = vertexList[i * 6 + 2];
-        uiVertex = vertexList[i * 6 + 2];
         uiVertex.color = bottomColor;
         vertexList[i * 6 + 2] = uiVertex;
         uiVertex = vertexList[i * 6 + 3];

@@ -131,8 +131,7 @@ public class MapData
         {
             return 0;
         }
-        byte bRet = m_Buffer[nOffset];
-        return bRet;
+        return m_Buffer[nOffset];
     }
 
     public int GetOffset()
@@ -189,7 +188,6 @@ public class MapData
             return 0;
         }
         int dataStart = N * MapSizeM + M;       
-        int data = GetGridData(MapDataStart, dataStart, BitPower);
-        return data;
+        return GetGridData(MapDataStart, dataStart, BitPower);
     }
 }

@@ -92,8 +92,7 @@ public class MapLogic
                 int nAdjM = EdgeCoords[i, j * 2] + M;
                 int nAdjN = EdgeCoords[i, j * 2 + 1] + N;
 
-                int bRet = mapData.GetGridData(nAdjM, nAdjN);
-                if (bRet == nCurData)
+                if (mapData.GetGridData(nAdjM, nAdjN) == nCurData)
                 {
                     edgeBytes[i, j] = true;
                     nIndex++;

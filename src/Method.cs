@@ -22,8 +22,7 @@ public class Method {
 
     public static Vector2 MoveTowards(float x1, float y1, float x2, float y2, float fDist)
     {
-        Vector2 ret = Vector2.MoveTowards(new Vector2(x1, y1), new Vector2(x2, y2), fDist);
-        return ret;
+        return Vector2.MoveTowards(new Vector2(x1, y1), new Vector2(x2, y2), fDist);
     }
 
     /// <summary>
@@ -37,9 +36,7 @@ public class Method {
 
     public static float TimeCostEnd()
     {
-        float fEndTime = Time.realtimeSinceStartup;
-        float fCost = fEndTime - m_fBeginTime;
-        return fCost;
+        return Time.realtimeSinceStartup - m_fBeginTime;
     }
  
     /// <summary>
@@ -94,8 +91,7 @@ public class Method {
  
     public static float Rab(float fAngle)
     {
-        float rb = (fAngle * Mathf.PI) / 180;
-        return rb;
+        return (fAngle * Mathf.PI) / 180;
     }
     public static float Angle(float fRad)
     {

@@ -129,7 +129,6 @@ public class NetworkConnector : MonoBehaviour
         m_EventParams = evt.Params;
         if (evt.Type == SFSEvent.EXTENSION_RESPONSE)
         {
-            string cmd = (string)evt.Params["cmd"];
             // The payload is expected under "params" and "msginfo". It is queued before the
             // callback runs, so the callback can already dequeue it.
             SFSObject dataObj = (SFSObject)evt.Params["params"];
@@ -224,8 +223,7 @@ public class NetworkConnector : MonoBehaviour
         {
             return null;
         }
-        ByteArray outdata = data.GetByteArray(strKey);
-        return outdata;
+        return data.GetByteArray(strKey);
     }
 
     public void Disconnect()
@@ -293,8 +291,7 @@ public class NetworkConnector : MonoBehaviour
             return null;
         }
 
-        ByteArray outByteArray = m_ByteArrayQueue.Dequeue();
-        return outByteArray;
+        return m_ByteArrayQueue.Dequeue();
     }
 
     public void KillConnection()

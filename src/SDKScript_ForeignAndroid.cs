@@ -139,8 +139,7 @@ public class SDKScript_ForeignAndroid : MonoBehaviour
     public static void agent_call_static(string actionId, Dictionary<string, object> parameters)
     {
         // A null dictionary throws here. An empty one gives an empty map.
-        int _size = parameters.Count;
-        AndroidJavaObject _hashMap = new AndroidJavaObject("java.util.HashMap", _size);
+        AndroidJavaObject _hashMap = new AndroidJavaObject("java.util.HashMap", parameters.Count);
         // Looks up put once by its erased Object signature, and reuses that method ID for every
         // entry.
         IntPtr _methodPut = AndroidJNIHelper.GetMethodID(_hashMap.GetRawClass(),

@@ -81,8 +81,7 @@ public class SchedulingMgr : MonoBehaviour
         // the list while indexing it would skip the next job.
         for (int i = 0; i < m_listScheduling.Count; i++)
         {
-            bool bback = m_listScheduling[i].Update();
-            if (!bback)
+            if (!m_listScheduling[i].Update())
             {
                 m_listRemove.Add(m_listScheduling[i].GetName());
             }

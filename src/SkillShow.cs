@@ -330,8 +330,7 @@ public class SkillShow
             Team pSender = TeamMgr.Instance.GetTeam(m_nSenderID);
             if (pSender == null) return null;
 
-            Actor pHero = ActorMgr.Instance.GetActor(pSender.GetHeroID());
-            return pHero;
+            return ActorMgr.Instance.GetActor(pSender.GetHeroID());
     }
 
     void CreateEffect(string strName, Vector3 vPos)

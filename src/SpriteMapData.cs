@@ -37,8 +37,7 @@ using UnityEngine;
 		//这里拿到整张地图的 ZoneX,ZoneY 拿到区域ID
 		public int ZonePosToID (int nZoneX, int nZoneY)
 		{
-			int nID = nZoneY << 16 | nZoneX;
-			return nID;
+			return nZoneY << 16 | nZoneX;
 		}
 
 

@@ -20,9 +20,7 @@ using UnityEngine;
 
 		public static string GetFileName (int nZoonX, int nZoonY)
 		{
-			string strName = string.Format ("{0}/{1}_{2}.asset", MapDataConfig.MapBrunshDataRootPath, nZoonX, nZoonY);
-
-			return strName;
+			return string.Format ("{0}/{1}_{2}.asset", MapDataConfig.MapBrunshDataRootPath, nZoonX, nZoonY);
 		}
 
 	}

@@ -207,8 +207,7 @@ public class Tab
         // The last row found by ID is cached, so repeated lookups on one row skip the map.
         if (m_nCacheID == nID)
         {
-            string strback = m_CacheData[nKeyIndex];
-            return strback;
+            return m_CacheData[nKeyIndex];
         }
 
         int nArrayIndex;
@@ -219,8 +218,7 @@ public class Tab
             m_nCacheID = nID;
             m_CacheData = list;
 
-            string strRet = list[nKeyIndex];
-            return strRet;
+            return list[nKeyIndex];
         }
 
 
@@ -252,8 +250,7 @@ public class Tab
         }
 
         // v must hold strings in the table's column order.
-        string strRet = (string)v[nKeyIndex];
-        return strRet;
+        return (string)v[nKeyIndex];
     }
 
     public int GetValue_Int(ArrayList v, string strKey)
@@ -293,8 +290,7 @@ public class Tab
         int nArrayIndex;
         if (m_IDMap.TryGetValue(nID, out nArrayIndex))
         {
-            List<string> list = (List<string>)m_TabData[nArrayIndex];
-            return list;
+            return (List<string>)m_TabData[nArrayIndex];
         }
 
         return null;
@@ -310,8 +306,7 @@ public class Tab
             return null;
         }
 
-        List<string> list = (List<string>)m_TabData[nIndex];
-        return list;
+        return (List<string>)m_TabData[nIndex];
     }
 
     /// <summary>

@@ -183,9 +183,7 @@ public class UIEvent {
     /// </summary>
     public static Transform GetChildTransfrom(GameObject root, string strName)
     {
-        Transform t = root.transform.Find(strName);
-
-        return t;
+        return root.transform.Find(strName);
     }
 
     public static GameObject GetChildGameObject(GameObject root, string strName)

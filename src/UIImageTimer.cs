@@ -52,8 +52,7 @@ public class UIImageTimer : Scheduling
         // Skipped when max is not positive, which avoids a division by zero.
         if (m_Image != null && fMaxTime > 0.0f)
         {
-            float fImageTime = fCurrTime / fMaxTime;
-            m_Image.fillAmount = fImageTime;
+            m_Image.fillAmount = fCurrTime / fMaxTime;
         }
     }
 

@@ -95,15 +95,13 @@ public class UIStart : MonoBehaviour
         LuaInterface.LuaState main = LuaManager.GetMainState();
         if (main != null)
         {
-            string fun;
             string strName = gameObject.name;
             // Removes "(Clone)" so instantiated copies report the prefab's name.
             strName = strName.Replace("(Clone)", string.Empty);
             // Backslash is escaped before quotes, so the added escapes are not doubled. The name
             // goes inside a double-quoted Lua string.
             strName = strName.Replace("\\", "\\\\").Replace("\"", "\\\"");
-            fun = "c2l_OnUIStart(\"" + strName + "\")";
-            main.DoString(fun);
+            main.DoString("c2l_OnUIStart(\"" + strName + "\")");
         }
     }
 
@@ -115,12 +113,10 @@ public class UIStart : MonoBehaviour
         LuaInterface.LuaState main = LuaManager.GetMainState();
         if (main != null)
         {
-            string fun;
             string strName = gameObject.name;
             strName = strName.Replace("(Clone)", string.Empty);
             strName = strName.Replace("\\", "\\\\").Replace("\"", "\\\"");
-            fun = "c2l_OnUIDestroy(\"" + strName + "\")";
-            main.DoString(fun);
+            main.DoString("c2l_OnUIDestroy(\"" + strName + "\")");
         }
     }
 }

@@ -81,9 +81,9 @@ public class UITextTimer : Scheduling
             nTotal += 1;
         }
 
-        int nHour = (int)(nTotal / 3600);
-        int nMinute = (int)((nTotal % 3600) / 60);
-        int nSecond = (int)((nTotal % 3600) % 60);
+        int nHour = nTotal / 3600;
+        int nMinute = (nTotal % 3600) / 60;
+        int nSecond = (nTotal % 3600) % 60;
 
         if (nHour > 0)
         {

@@ -542,9 +542,6 @@ public class PatchUpdater :MonoBehaviour {
 
     // 文件都检查完毕 才写入文件
     foreach(var item in this.m_TempRes) {
-      string strTemp = item.Key;
-      string strPatch = item.Value;
-
       CopyFile(item.Key,item.Value);
     }
 
